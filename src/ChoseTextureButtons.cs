@@ -69,7 +69,7 @@ public class ChoseTextureButtons : MonoBehaviour {
 	{
 		// Instantiates the PopupCanvas prefab from Resources. A true flag shows the OK/Cancel
 		// group for a confirmation, and false shows the single OK group.
-		popupPanel = Instantiate(Resources.Load("PopupCanvas")).transform.Find("PopupPanel").gameObject;
+		popupPanel = ((GameObject)Instantiate(Resources.Load("PopupCanvas"))).transform.Find("PopupPanel").gameObject;
 		var popupPanelScript = popupPanel.GetComponent<PopupPanel>();
 		if (okCancelTrue)
 		{

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CharacterController : MonoBehaviour 
+{
+	public float Angle;
+
+	public void SetPlayer()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MiniGame4Enemy : MonoBehaviour 
+{
+	public Sprite[] mySprites;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Powerup : MonoBehaviour 
+{
+	public Sprite[] mySprites;
+}

@@ -1,0 +1,18 @@
+/*
+ * Fades its image in over fadeTime, then loads the scene.
+ */
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScreenFader : MonoBehaviour 
+{
+	public float fadeTime = 0.5f;
+
+	public IEnumerator FadeToNewScene(string sceneName)
+	{
+		GetComponent<Image>().CrossFadeAlpha(1f, fadeTime, true);
+		yield return new WaitForSecondsRealtime(fadeTime);
+		Application.LoadLevel(sceneName);
+	}
+}
