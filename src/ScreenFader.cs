@@ -1,5 +1,5 @@
 /*
- * Fades its image in over fadeTime, then loads the scene.
+ * Starts clear; FadeToNewScene fades its image in over fadeTime, then loads the scene.
  */
 using System.Collections;
 using UnityEngine;
@@ -8,6 +8,11 @@ using UnityEngine.UI;
 public class ScreenFader : MonoBehaviour 
 {
 	public float fadeTime = 0.5f;
+
+	void Start()
+	{
+		GetComponent<Image>().CrossFadeAlpha(0f, 0f, true);
+	}
 
 	public IEnumerator FadeToNewScene(string sceneName)
 	{

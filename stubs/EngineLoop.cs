@@ -30,6 +30,13 @@ namespace UnityEngine
 		public static void NextFrame(Action action) { nextFrame.Add(action); }
 
 		internal static void Register(GameObject go) { all.Add(go); }
+		// Every object of the loaded scene and those kept across loads, parents before their children.
+		public static IEnumerable<GameObject> Objects()
+		{
+			foreach (GameObject go in Live())
+				if (go.transform.parent == null)
+					foreach (GameObject g in Tree(go)) yield return g;
+		}
 		internal static IEnumerable<GameObject> Live()
 		{
 			foreach (GameObject go in all.ToArray()) if (!go.destroyed && !go.prefab) yield return go;
