@@ -38,15 +38,14 @@ namespace Host
 			return 0;
 		}
 
-		// A new start, as a fresh player gets: the scripts' statics as first loaded, the prefs read from
+		// A new start, as a fresh player gets: the statics of the scripts and the stand-ins as first loaded, the prefs read from
 		// the file, the objects that live through the whole game, then the first scene.
 		public static void Start(string scene, string prefsFile, int? seed)
 		{
-			Assembly game = typeof(RoomUIManager).Assembly;
 			if (statics == null)
 			{
 				statics = new Dictionary<FieldInfo, object>();
-				foreach (Type t in game.GetTypes())
+				foreach (Type t in typeof(RoomUIManager).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()))
 				{
 					System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -60,12 +59,6 @@ namespace Host
 			UnityEngine.Resources.Prefabs.Clear();
 			Input.KeysDown.Clear();
 			Input.Axes.Clear();
-			Input.MouseDown = Input.MouseUp = Input.MouseHeld = false;
-			AudioListener.pause = false;
-			AudioListener.volume = 1f;
-			Screen.width = 1080;
-			Screen.height = 1920;
-			TouchScreenKeyboard.Current = null;
 			if (seed.HasValue) UnityEngine.Random.InitState(seed.Value);
 			PlayerPrefs.Load(prefsFile);
 			foreach (Type t in typeof(Game).Assembly.GetTypes())

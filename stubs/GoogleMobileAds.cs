@@ -37,7 +37,8 @@ namespace GoogleMobileAds.Api
 
 	public class RewardBasedVideoAd
 	{
-		public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
+		static RewardBasedVideoAd instance;
+		public static RewardBasedVideoAd Instance { get { return instance ?? (instance = new RewardBasedVideoAd()); } }
 		string id;
 		bool loaded;
 		public event EventHandler<Reward> OnAdRewarded;

@@ -16,10 +16,18 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 		public bool LoadImage(byte[] bytes) { data = bytes; return bytes != null && bytes.Length > 0; }
 	}
+	public struct Bounds
+	{
+		public Vector3 center, size;
+		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+		public Vector3 extents { get { return size / 2f; } }
+	}
 	public class Sprite : Object
 	{
 		public Texture2D texture;
 		public Rect rect;
+		// A blank sprite: 100 pixels square at 100 pixels a unit.
+		public Bounds bounds = new Bounds(Vector3.zero, new Vector3(1, 1, 0));
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name }; }
 	}
 	public class AudioClip : Object { public float length = 1f; }

@@ -12,7 +12,7 @@ namespace Host
 		public void Register()
 		{
 			EngineLoop.Build(Prefabs);
-			Scene(Scenes.MAIN_ROOM, () => Room(manager => { }));
+			Scene(Scenes.MAIN_ROOM, () => Room(manager => HaveAll(manager.GetComponent<RoomUIManager>())));
 		}
 
 		static void Prefabs()
@@ -59,6 +59,13 @@ namespace Host
 			Button("Yes", popup.okCancelGroup, popup.Yes);
 			Button("No", popup.okCancelGroup, popup.No);
 			Prefab(popupCanvas, "PopupCanvas");
+		}
+
+		// Every instrument: each DoIHave* (and DoISing) of the room is ticked.
+		public static void HaveAll(RoomUIManager ui)
+		{
+			foreach (System.Reflection.FieldInfo f in typeof(RoomUIManager).GetFields())
+				if (f.Name.StartsWith("DoI")) f.SetValue(ui, true);
 		}
 
 		// A room: its camera, the manager object (RoomUIManager, AnimationHandler and their AudioSource),
