@@ -99,15 +99,19 @@ namespace UnityEngine
 		internal static void ActiveChanged(GameObject go, bool now)
 		{
 			if (building > 0 || go.prefab) return;
-			if (now) { Awaken(go, true); return; }
-			foreach (GameObject g in Tree(go))
-				foreach (Component c in g.components.ToArray())
-					if (c.awoken && c is MonoBehaviour && ((Behaviour)c).enabled)
-					{
-						if (!g.activeSelf && g != go) continue;
-						Call(c, "OnDisable", null);
-						StopCoroutines((MonoBehaviour)c, r => true);
-					}
+			if (now) Awaken(go, true);
+			else Disable(go);
+		}
+		static void Disable(GameObject go)
+		{
+			foreach (Component c in go.components.ToArray())
+				if (c.awoken && c is MonoBehaviour && ((Behaviour)c).enabled)
+				{
+					Call(c, "OnDisable", null);
+					StopCoroutines((MonoBehaviour)c, r => true);
+				}
+			foreach (Transform child in go.transform.children.ToArray())
+				if (child.gameObject.activeSelf) Disable(child.gameObject);
 		}
 		static void Awaken(GameObject root, bool enable)
 		{
