@@ -214,6 +214,7 @@ namespace Host
 				if (c is GUIText) s.Append(" text=\"" + ((GUIText)c).text + "\"");
 				if (c is Image) s.Append(" sprite=" + Name(((Image)c).sprite) + (((Image)c).overrideSprite != null ? " override=" + Name(((Image)c).overrideSprite) : ""));
 				if (c is Graphic && ((Graphic)c).color != Color.white) s.Append(" color=" + ((Graphic)c).color);
+				if (c is Renderer && ((Renderer)c).materials[0].color != Color.white) s.Append(" color=" + ((Renderer)c).materials[0].color);
 				if (c is Graphic && ((Graphic)c).alpha != 1f) s.Append(" alpha=" + ((Graphic)c).alpha.ToString("0.##", CultureInfo.InvariantCulture));
 				if (c is Button && !((Button)c).interactable) s.Append(" not-interactable");
 				if (c is Toggle) s.Append(((Toggle)c).isOn ? " on" : " off");

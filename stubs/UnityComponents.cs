@@ -37,13 +37,20 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
+		internal Material Copy() { return (Material)MemberwiseClone(); }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material[] materials = { new Material() };
-		public Material material { get { return materials[0]; } set { materials[0] = value; } }
+		// material is the renderer's own: the first use copies the shared one (a copy made by Instantiate shares it).
+		[NonSerialized] bool ownMaterial;
+		public Material material
+		{
+			get { if (!ownMaterial) { materials[0] = materials[0].Copy(); ownMaterial = true; } return materials[0]; }
+			set { materials[0] = value; ownMaterial = true; }
+		}
 		public Material sharedMaterial { get { return materials[0]; } set { materials[0] = value; } }
 		public int sortingOrder;
 	}
