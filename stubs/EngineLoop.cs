@@ -336,6 +336,7 @@ namespace UnityEngine
 			}
 			RunCoroutines(false);
 			Each("LateUpdate");
+			GUI.Drawn.Clear();
 			Each("OnGUI");
 			RunCoroutines(true);
 			foreach (KeyValuePair<Object, float> d in doomed.ToArray())

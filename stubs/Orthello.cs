@@ -6,11 +6,14 @@ public static class OT
 	public static bool objectPooling;
 	public static bool isValid { get { return true; } }
 
-	// A copy of the scene's sprite object of that name, as it stands.
+	// A copy of the scene's sprite object of that name, as it stands, made active: prototypes are kept inactive.
 	public static OTSprite CreateSprite(string name)
 	{
-		GameObject prototype = GameObject.Find(name);
-		return prototype == null ? null : Object.Instantiate(prototype).GetComponent<OTSprite>();
+		GameObject prototype = System.Linq.Enumerable.FirstOrDefault(EngineLoop.Live(), go => go.MatchesPath(name));
+		if (prototype == null) return null;
+		GameObject copy = Object.Instantiate(prototype);
+		copy.SetActive(true);
+		return copy.GetComponent<OTSprite>();
 	}
 
 	public static void DestroyObject(Component o) { if (o != null) Object.Destroy(o.gameObject); }
