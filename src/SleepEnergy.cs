@@ -1,7 +1,7 @@
 /*
  * The bed room's sleep charger: once the character has slept for chargeTime the bonus coin shows.
  * The coin's own animation events make button_CollectCoins usable, and collecting it shows
- * bonusText.
+ * bonusText. Stopping the charger hides the coin and its text, ready for the next sleep.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,5 +34,6 @@ public class SleepEnergy : MonoBehaviour
 	{
 		CancelInvoke("ShowBonusCoin");
 		bonusCoin.SetActive(false);
+		bonusText.SetActive(false);
 	}
 }
