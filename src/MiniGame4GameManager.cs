@@ -436,9 +436,9 @@ public class MiniGame4GameManager : MonoBehaviour
 		
 		EndgameCurrentScoreValue.text = score.ToString () + "m";
 		//all enemies disappear at the end
-		foreach(GameObject itemToClear in enemyPool)
+		foreach(MiniGame4Enemy itemToClear in FindObjectsOfType<MiniGame4Enemy> ())
 		{
-			itemToClear.SetActive(false);
+			itemToClear.gameObject.SetActive(false);
 		}
 
 	}
