@@ -119,6 +119,15 @@ public class MiniGame4Tests
 	}
 
 	[Fact]
+	public void ABrokenTileFallsWhenLandedOnAndComesBackOnTop()
+	{
+		// Seed 1: Tile39, the top one (y 54.39), is a broken tile.
+		Session.Run(Scene, null, "wait 0.1", "send Tile39 : land", "wait 10");
+		GameObject tile = Session.Find("Tile39");
+		Assert.True(tile.transform.position.y > 55f && tile.GetComponent<BoxCollider2D>().enabled);
+	}
+
+	[Fact]
 	public void PowerupGivesHigherBouncesAndGoesBack()
 	{
 		string output = Session.Run(Scene, null, "wait 0.1", "click Play", "hit Player : Item0", "show Item0", "wait 2");
