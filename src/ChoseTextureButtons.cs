@@ -37,19 +37,19 @@ public class ChoseTextureButtons : MonoBehaviour {
 		HandlePlayButtonState();
 		RefreshCoins();
 		instance = this;
-		// Stored values 1, 2 and 3 map to indices 0, 1 and 2. Any other stored value, including 0,
-		// keeps the textureNumber set in the Inspector.
+		// The stored value is the skin's index: 0, 1 or 2. Any other stored value keeps the
+		// textureNumber set in the Inspector.
 		if(PlayerPrefs.HasKey(Constants.TEXTURE_MATERIAL))
 		{
 			switch (PlayerPrefs.GetInt (Constants.TEXTURE_MATERIAL))
 			{
-			case 1:
+			case 0:
 				textureNumber = 0;
 				break;
-			case 2:
+			case 1:
 				textureNumber = 1;
 				break;
-			case 3:
+			case 2:
 				textureNumber = 2;
 				break;
 			}
