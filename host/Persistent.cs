@@ -10,6 +10,8 @@ namespace Host
 	{
 		// Where the cross-promotion plug-in reads its promo list: a file of lines "ID IMAGE".
 		public static string PromoList = "promos.txt";
+		// A test may change the ad ids before the units load (an empty id: no ad from that unit).
+		public static System.Action<AdvertisementsManager> Ids;
 
 		public static void Build()
 		{
@@ -35,6 +37,7 @@ namespace Host
 			ads.AdMobBannerID = "admob-banner";
 			ads.dropboxURL = PromoList;
 			ads.backupDropboxURL = PromoList + ".backup";
+			if (Ids != null) Ids(ads);
 		}
 	}
 }

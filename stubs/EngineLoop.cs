@@ -322,7 +322,7 @@ namespace UnityEngine
 			Time.Advance();
 			List<Action> actions = nextFrame;
 			nextFrame = new List<Action>();
-			foreach (Action a in actions) a();
+			foreach (Action a in actions) { try { a(); } catch (Exception e) { OnException(e); } }
 			foreach (MonoBehaviour b in Behaviours())
 				if (!b.started && b.awoken && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Call(b, "Start", null); }
 			Each("FixedUpdate");
