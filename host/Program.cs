@@ -127,8 +127,8 @@ namespace Host
 					Input.MouseUp = false;
 					break;
 				case "axis":
-					string[] axis = rest.Split(' ');
-					Input.Axes[axis[0]] = float.Parse(axis[1], CultureInfo.InvariantCulture);
+					int last = rest.LastIndexOf(' ');
+					Input.Axes[rest.Substring(0, last)] = float.Parse(rest.Substring(last + 1), CultureInfo.InvariantCulture);
 					break;
 				case "type":
 				case "done":
