@@ -1,23 +1,10 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class MiniGame2Tests
 {
 	const string Start = "MiniGame2";
-
-	// More commands on the running game, after Session.Run.
-	static string Then(params string[] commands)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try { foreach (string command in commands) Host.Game.Run(command); }
-		finally { Console.SetOut(console); }
-		Assert.DoesNotContain("[exception]", output.ToString());
-		return output.ToString();
-	}
 
 	// The screen x of a lit (or unlit) tile in the third row, whose tiles are centred 480 px up.
 	static int TileX(bool lit)
@@ -32,7 +19,7 @@ public class MiniGame2Tests
 
 	static void GoodTaps(int count)
 	{
-		for (int i = 0; i < count; i++) Then("tap " + TileX(true) + " 480", "wait 0.1");
+		for (int i = 0; i < count; i++) Session.Then("tap " + TileX(true) + " 480", "wait 0.1");
 	}
 
 	static void Begin(string prefs)
@@ -47,11 +34,11 @@ public class MiniGame2Tests
 	{
 		Session.Run(Start, "", "click Button_Continue", "click Button_Instructions");
 		Assert.True(Shown("InstructionsPanel") && !Shown("StartPanel"));
-		Then("click Button_Back");
+		Session.Then("click Button_Back");
 		Assert.True(Shown("StartPanel") && !Shown("InstructionsPanel"));
-		Then("click Button_Instructions", "key Escape");
+		Session.Then("click Button_Instructions", "key Escape");
 		Assert.True(Shown("StartPanel") && !Shown("InstructionsPanel") && !Shown("Slider"));
-		Then("click Button_Start", "wait 1");
+		Session.Then("click Button_Start", "wait 1");
 		Assert.True(!Shown("MainPanel") && Shown("Slider") && Shown("Timer"));
 		Assert.Equal(0.9f, Session.Find("Slider").GetComponent<UnityEngine.UI.Slider>().value, 2);
 		Assert.Contains("scene MiniGames", Session.Run(Start, "", "click Button_Continue", "key Escape"));
@@ -63,10 +50,10 @@ public class MiniGame2Tests
 	{
 		Begin("");
 		GoodTaps(1);
-		Assert.Contains("text=\"Score: 1\nHigh-Score: 1\"", Then("show Score"));
-		Assert.Contains("generator active audio=playing tap", Then("show generator"));
+		Assert.Contains("text=\"Score: 1\nHigh-Score: 1\"", Session.Then("show Score"));
+		Assert.Contains("generator active audio=playing tap", Session.Then("show generator"));
 		Assert.Equal(-3.2f, Session.Find("pool").transform.position.y, 3);
-		Then("tap " + TileX(false) + " 480");
+		Session.Then("tap " + TileX(false) + " 480");
 		Assert.True(Shown("GameOver") && Session.Find("Timer") == null);
 	}
 
@@ -74,10 +61,10 @@ public class MiniGame2Tests
 	public void TapWithinAThirdOfATileBesideTheLitOneCounts()
 	{
 		Begin("");
-		Then("tap " + (TileX(true) + 135 + 89) + " 480", "wait 0.1");
-		Then("tap " + (TileX(true) - 135 - 89) + " 480", "wait 0.1");
+		Session.Then("tap " + (TileX(true) + 135 + 89) + " 480", "wait 0.1");
+		Session.Then("tap " + (TileX(true) - 135 - 89) + " 480", "wait 0.1");
 		Assert.Equal(2, Session.Find("Score").GetComponent<ScoreGUI>().score);
-		Then("tap " + (TileX(true) + 135 + 91) + " 480");
+		Session.Then("tap " + (TileX(true) + 135 + 91) + " 480");
 		Assert.True(Shown("GameOver"));
 	}
 
@@ -85,9 +72,9 @@ public class MiniGame2Tests
 	public void TenSecondsEndTheGame()
 	{
 		Begin("");
-		Then("wait 9.9");
+		Session.Then("wait 9.9");
 		Assert.False(Shown("GameOver"));
-		Then("wait 0.2");
+		Session.Then("wait 0.2");
 		Assert.True(Shown("GameOver") && Session.Find("Timer") == null && Session.Find("Slider") == null);
 	}
 
@@ -96,16 +83,16 @@ public class MiniGame2Tests
 	{
 		Begin("");
 		GoodTaps(30);
-		Then("wait 9.3");
+		Session.Then("wait 9.3");
 		Assert.False(Shown("GameOver"));
-		Then("wait 0.3");
+		Session.Then("wait 0.3");
 		Assert.True(Shown("GameOver"));
 
 		Begin("");
 		Session.Find("Score").GetComponent<ScoreGUI>().score = 600;
-		Then("wait 5.1");
+		Session.Then("wait 5.1");
 		Assert.False(Shown("GameOver"));
-		Then("wait 0.4");
+		Session.Then("wait 0.4");
 		Assert.True(Shown("GameOver"));
 	}
 
@@ -115,9 +102,9 @@ public class MiniGame2Tests
 		Begin("MyCoins = 10\n");
 		GoodTaps(12);
 		GUIText text = Session.Find("GameOver/Text").GetComponent<GUIText>();
-		Then("tap " + TileX(false) + " 480", "wait 3.1");
-		Assert.Contains("GameOver/Shadow active text=\"TAP TO RETURN HOME\"", Then("show GameOver/Text", "show GameOver/Shadow"));
-		string output = Then("tap 500 500", "prefs", "click Button_Continue", "show HighScore");
+		Session.Then("tap " + TileX(false) + " 480", "wait 3.1");
+		Assert.Contains("GameOver/Shadow active text=\"TAP TO RETURN HOME\"", Session.Then("show GameOver/Text", "show GameOver/Shadow"));
+		string output = Session.Then("tap 500 500", "prefs", "click Button_Continue", "show HighScore");
 		Assert.Equal("LOADING...", text.text);
 		Assert.Contains("scene MiniGame2", output);
 		Assert.Contains("MyCoins = 11\n", output);
@@ -130,10 +117,10 @@ public class MiniGame2Tests
 	public void GameOverWaitsThreeSecondsKeepsTheHigherScoreAndPaysOnlySavedCoins()
 	{
 		Begin("DeathCounter = 4\nhighScore = 50\n");
-		string early = Then("tap " + TileX(false) + " 480", "wait 2.9", "tap 500 500", "show GameOver/Text");
+		string early = Session.Then("tap " + TileX(false) + " 480", "wait 2.9", "tap 500 500", "show GameOver/Text");
 		Assert.Contains("GameOver/Text active text=\"GAME OVER\"", early);
 		Assert.DoesNotContain("scene", early);
-		string output = Then("wait 0.2", "tap 500 500", "prefs", "click Button_Continue", "show HighScore");
+		string output = Session.Then("wait 0.2", "tap 500 500", "prefs", "click Button_Continue", "show HighScore");
 		Assert.Contains("scene MiniGame2", output);
 		Assert.Contains("DeathCounter = 5\n", output);
 		Assert.DoesNotContain("MyCoins", output);
@@ -144,12 +131,12 @@ public class MiniGame2Tests
 	public void SoundButtonFlipsSound2AndItsSpriteAndSilencesTheTaps()
 	{
 		Session.Run(Start, "", "click Button_Continue");
-		Assert.Contains("override=spriteSoundOff", Then("click Button_Sound", "show Button_Sound"));
+		Assert.Contains("override=spriteSoundOff", Session.Then("click Button_Sound", "show Button_Sound"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Sound2"));
-		Assert.Contains("override=spriteSoundOn", Then("click Button_Sound", "show Button_Sound"));
+		Assert.Contains("override=spriteSoundOn", Session.Then("click Button_Sound", "show Button_Sound"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound2"));
-		Then("click Button_Sound", "click Button_Start");
+		Session.Then("click Button_Sound", "click Button_Start");
 		GoodTaps(1);
-		Assert.Contains("generator active audio=-", Then("show generator"));
+		Assert.Contains("generator active audio=-", Session.Then("show generator"));
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -7,17 +6,6 @@ using Xunit;
 public class MiniGame3Tests
 {
 	const string Menu = "MiniGame3_MenuScene", Game = "MiniGame3_GameScene", Over = "MiniGame3_GameOverScene", Board = "MiniGame3_Leaderboard", HowTo = "MiniGame3_HowToScene";
-
-	static string Then(params string[] commands)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		Array.ForEach(commands, Host.Game.Run);
-		Console.SetOut(console);
-		Assert.DoesNotContain("[exception]", output.ToString());
-		return output.ToString();
-	}
 
 	static void Leads(string from, string command, string to) { Assert.Contains("scene " + to, Session.Run(from, null, "wait 0.1", command)); }
 	static string Shown(string path) { return Session.Find(path).GetComponent<Text>().text; }
@@ -44,15 +32,15 @@ public class MiniGame3Tests
 		Assert.Equal("7", Shown("BestNumber"));
 		Assert.Equal(1, PlayerPrefs.GetInt("IsSoundMuted"));
 		Assert.InRange(X("monster"), -9.6f, -9.4f);
-		Then("wait 9.6");
+		Session.Then("wait 9.6");
 		Assert.InRange(X("monster"), -12f, -9f);
-		string output = Then("click Sound", "show Sound", "show Canvas", "click Play", "wait 0.66");
+		string output = Session.Then("click Sound", "show Sound", "show Canvas", "click Play", "wait 0.66");
 		Assert.Contains("override=soundOn", output);
 		Assert.Contains("Canvas active audio=buttonTap", output);
 		Assert.Equal(0, PlayerPrefs.GetInt("IsSoundMuted"));
 		Assert.Contains("scene MiniGame3_LoadingScene", output);
 		Assert.DoesNotContain("scene " + Game, output);
-		Assert.Contains("scene " + Game, Then("wait 0.06"));
+		Assert.Contains("scene " + Game, Session.Then("wait 0.06"));
 		Leads(Menu, "click Info", "MiniGame3_HowToScene");
 		Leads(Menu, "click Leaderboard", Board);
 		Leads(Menu, "click Exit", "MiniGames");
@@ -64,12 +52,12 @@ public class MiniGame3Tests
 	{
 		Session.Run(Game, null, "wait 2.5");
 		Assert.Equal("8", Shown("TimeNumber"));
-		Assert.Contains("audio=playing correct", Then(Answer(true), "show GameScene"));
+		Assert.Contains("audio=playing correct", Session.Then(Answer(true), "show GameScene"));
 		Assert.Equal("1 10", Shown("ScoreNumber") + " " + Shown("TimeNumber"));
-		string output = Then(Answer(false), "show GameScene", "wait 0.66");
+		string output = Session.Then(Answer(false), "show GameScene", "wait 0.66");
 		Assert.Contains("audio=playing wrong", output);
 		Assert.DoesNotContain("scene " + Over, output);
-		Then("wait 0.06", "wait 0.02");
+		Session.Then("wait 0.06", "wait 0.02");
 		Assert.Equal("Incorrect!", Shown("OverText"));
 	}
 
@@ -78,9 +66,9 @@ public class MiniGame3Tests
 	{
 		Session.Run(Game, null, "wait 10.9");
 		Assert.Equal("0", Shown("TimeNumber"));
-		Then("wait 0.2", Answer(true));
+		Session.Then("wait 0.2", Answer(true));
 		Assert.Equal("0", Shown("ScoreNumber"));
-		Then("wait 0.7", "wait 0.02");
+		Session.Then("wait 0.7", "wait 0.02");
 		Assert.Equal("Time Up!", Shown("OverText"));
 	}
 
@@ -91,20 +79,20 @@ public class MiniGame3Tests
 		string moving = X("obs-down") < 11 ? "obs-down" : "obs-up", still = moving == "obs-down" ? "obs-up" : "obs-down";
 		Assert.InRange(X(moving), 5.9f, 6.1f);
 		Assert.Equal(11f, X(still));
-		Then("wait 3.9");
+		Session.Then("wait 3.9");
 		Assert.Equal(new[] { 11f, 11f }, new[] { X(moving), X(still) });
-		Then("wait 0.2");
+		Session.Then("wait 0.2");
 		Assert.True(Math.Min(X(moving), X(still)) < 11);
 		Assert.Equal(Time.time * 0.3f, Offset("background"), 3);
 		Assert.Equal(Time.time * 0.5f, Offset("ground"), 3);
 		float left = Z("gearL");
 		Assert.Equal((Time.time - 0.02f) * 60 % 360, left, 1);
 		Assert.Equal(360 - left, Z("gearR"), 1);
-		string output = Then("hit obs-up : Player", "show Player", "show GameScene", "wait 0.5");
+		string output = Session.Then("hit obs-up : Player", "show Player", "show GameScene", "wait 0.5");
 		Assert.Contains("Player active animator=Dead", output);
 		Assert.Contains("audio=playing dead", output);
 		Assert.Equal(left, Z("gearL"));
-		Then("wait 0.3");
+		Session.Then("wait 0.3");
 		Assert.Equal("Game Over!", Shown("OverText"));
 	}
 
@@ -115,13 +103,13 @@ public class MiniGame3Tests
 		Assert.Contains("Player active animator=Jump", output);
 		Assert.Contains("audio=playing jump", output);
 		Assert.Equal(450f, Rise());
-		output = Then("click Down", "show Player", "show GameScene", "wait 1.4");
+		output = Session.Then("click Down", "show Player", "show GameScene", "wait 1.4");
 		Assert.Contains("Player active animator=Slide", output);
 		Assert.Contains("audio=playing slide", output);
 		Assert.False(UpperOn());
-		Then("wait 0.1");
+		Session.Then("wait 0.1");
 		Assert.True(UpperOn());
-		Assert.Contains("scene " + Menu, Then("click Home"));
+		Assert.Contains("scene " + Menu, Session.Then("click Home"));
 	}
 
 	[Fact]
@@ -129,11 +117,11 @@ public class MiniGame3Tests
 	{
 		Session.Run(Game, "IsSoundMuted = 1\n", "wait 0.1");
 		Place(3);
-		Then("wait 0.02", "click Up", "click Down");
+		Session.Then("wait 0.02", "click Up", "click Down");
 		Assert.Equal(0f, Rise());
 		Assert.True(UpperOn());
 		Place(-2);
-		string output = Then("wait 0.02", "click Down", "click Up", "hit obs-down : Player", "show GameScene");
+		string output = Session.Then("wait 0.02", "click Down", "click Up", "hit obs-down : Player", "show GameScene");
 		Assert.Equal(0f, Rise());
 		Assert.DoesNotContain("playing", output);
 		Session.Run(Game, null, "wait 0.1", "hit obs-down : Player", "click Up", "click Down");
@@ -149,12 +137,12 @@ public class MiniGame3Tests
 	public void GameOverShowsPaysAndFilesTheScore()
 	{
 		Session.Run(Game, "Score = 1\nMyCoins = 10\n", "wait 0.1");
-		for (int i = 0; i < 4; i++) Then(Answer(true));
-		Assert.Contains("[ad] heyzap interstitial", Then(Answer(false), "wait 0.8", "click UserName", "type Kid", "click Advert", "click Advert"));
+		for (int i = 0; i < 4; i++) Session.Then(Answer(true));
+		Assert.Contains("[ad] heyzap interstitial", Session.Then(Answer(false), "wait 0.8", "click UserName", "type Kid", "click Advert", "click Advert"));
 		Assert.Equal("4 4 Cowboy  Kid", Shown("ScoreNumber") + " " + Shown("BestNumber") + " " + Shown("UserName/Text"));
 		Assert.Equal(4, PlayerPrefs.GetInt("Score"));
 		Assert.Equal(12, PlayerPrefs.GetInt("MyCoins"));
-		Assert.Contains("scene MiniGame3_LoadingScene", Then("click Play"));
+		Assert.Contains("scene MiniGame3_LoadingScene", Session.Then("click Play"));
 		Assert.Equal(4, PlayerPrefs.GetInt("1MiniGame3_High_Score"));
 		Assert.Equal("Cowboy  Kid", PlayerPrefs.GetString("1MiniGame3_User_Name"));
 	}
@@ -166,9 +154,9 @@ public class MiniGame3Tests
 		for (int i = 1; i <= 10; i++) board += $"{i}MiniGame3_High_Score = {11 - i}\n{i}MiniGame3_User_Name = \"P{i}\"\n";
 		Session.Run(Game, board, "wait 0.1");
 		GameScene.currentScoreNum = 4;
-		Then("load " + Over, "wait 0.1");
+		Session.Then("load " + Over, "wait 0.1");
 		Assert.Equal("9", Shown("BestNumber"));
-		Then("key Escape");
+		Session.Then("key Escape");
 		Assert.False(PlayerPrefs.HasKey("MyCoins"));
 		Assert.Equal(9, PlayerPrefs.GetInt("Score"));
 		for (int i = 1; i <= 10; i++) Assert.Equal(i < 8 ? 11 - i : 12 - i, PlayerPrefs.GetInt(i + "MiniGame3_High_Score"));

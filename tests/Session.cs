@@ -13,14 +13,21 @@ public static class Session
 	{
 		string file = Path.GetTempFileName();
 		File.WriteAllText(file, prefs ?? "");
+		return Capture(() => Host.Game.Start(scene, file, 1)) + Then(commands);
+	}
+
+	// More commands for the game that Run started.
+	public static string Then(params string[] commands)
+	{
+		return Capture(() => Array.ForEach(commands, Host.Game.Run));
+	}
+
+	static string Capture(Action run)
+	{
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
-		try
-		{
-			Host.Game.Start(scene, file, 1);
-			foreach (string command in commands) Host.Game.Run(command);
-		}
+		try { run(); }
 		finally { Console.SetOut(console); }
 		Assert.DoesNotContain("[exception]", output.ToString());
 		return output.ToString();
