@@ -1,8 +1,8 @@
+/*
+ * The player's bullet: flies along its yVector, hits the enemy it touches and goes; off the screen it goes.
+ */
 using UnityEngine;
 
-/*
- The player's bullet: flies along its yVector, hits the enemy it touches and goes; off the screen it goes.
-*/
 public class Bullet : MonoBehaviour
 {
 	private OTSprite sprite;

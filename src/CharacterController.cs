@@ -1,9 +1,9 @@
+/*
+ * The shooter's player: turns toward the last tap and gives that angle, in Orthello's degrees, to the bullets;
+ * tinted red when nearly dead.
+ */
 using UnityEngine;
 
-/*
- The shooter's player: turns toward the last tap and gives that angle, in Orthello's degrees, to the bullets;
- tinted red when nearly dead.
-*/
 public class CharacterController : MonoBehaviour 
 {
 	public float Angle;
