@@ -60,6 +60,7 @@ public class MainMenu : MonoBehaviour
     void MainMenuOnGameOver()
     {
         Debug.Log("Main Menu On Game Over");
+        AdvertisementsManager.instance.ShowMiniGame1Interstitial();
         HighScorePanel.SetActive(false);
         StartPanel.SetActive(true);
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<HealthBar>().enabled = false;
@@ -93,6 +94,7 @@ public class MainMenu : MonoBehaviour
 
     public void GameStart()
     {
+        AdvertisementsManager.instance.ShowMiniGame1Interstitial();
         Time.timeScale = 1f;
         Replay();
         PauseBtn.transform.Find("PauseBtn").gameObject.SetActive(true);

@@ -85,7 +85,6 @@ namespace Host
 
 			Button start = Button("StartBtn", startPanel, menu.GameStart);
 			On(start, () => startPanel.SetActive(false));
-			On(start, MiniGame1Interstitial);
 			Button highScores = Button("HighScoreBtn", startPanel, () => menuObject.SendMessage("OnHighScoreClick", true));
 			On(highScores, () => highScorePanel.SetActive(true));
 			On(highScores, () => startPanel.SetActive(false));
@@ -101,8 +100,7 @@ namespace Host
 			sounds.soundButtonPausePanel = Button("SoundBtn", pausePanel, sounds.MuteSound);
 
 			score.ScoreObject2 = Text("Score", highScorePanel).gameObject;
-			Button menuButton = Button("MenuBtn", highScorePanel, Send(menuObject, "MainMenuOnGameOver"));
-			On(menuButton, MiniGame1Interstitial);
+			Button("MenuBtn", highScorePanel, Send(menuObject, "MainMenuOnGameOver"));
 		}
 
 		static GameObject EnemyPrefab(string name, int hitToDie, GameObject weapon)
@@ -127,7 +125,5 @@ namespace Host
 		static UnityAction Send(GameObject go, string method) { return () => go.SendMessage(method); }
 
 		static void On(Button button, UnityAction call) { UnityEventTools.AddPersistentListener(button.onClick, call); }
-
-		static void MiniGame1Interstitial() { AdvertisementsManager.instance.ShowMiniGame1Interstitial(); }
 	}
 }
