@@ -29,6 +29,13 @@ namespace Host
 			return Obj(name, parent).AddComponent<T>();
 		}
 
+		public static GameObject Canvas(string name, GameObject parent = null)
+		{
+			GameObject go = Obj(name, parent);
+			go.AddComponent<Canvas>();
+			return go;
+		}
+
 		// A button with its image, wired in the inspector to the handler, if one is given.
 		public static Button Button(string name, GameObject parent, UnityAction onClick = null)
 		{

@@ -16,8 +16,7 @@ namespace Host
 		public static void Build()
 		{
 			AdvertisementsManager ads = Add<AdvertisementsManager>("AdvertisementsManager");
-			GameObject canvas = Obj("AdsCanvas", ads.gameObject);
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("AdsCanvas", ads.gameObject);
 			ads.imageFade = Image("FadeImage", canvas);
 			ads.textLoading = Text("LoadingText", canvas, "LOADING...");
 			ads.AdMobInterstitialID_1 = "admob-interstitial-1";

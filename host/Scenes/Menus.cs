@@ -27,8 +27,7 @@ namespace Host
 			SkinnedMeshRenderer model = Add<SkinnedMeshRenderer>("Model", holder);
 			model.materials = new[] { new Material(), new Material(), new Material(), new Material(), new Material(), new Material() };
 
-			GameObject canvas = Obj("ChooseTextureCanvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("ChooseTextureCanvas");
 			ChoseTextureButtons chooser = canvas.AddComponent<ChoseTextureButtons>();
 			chooser.anim = slide;
 			chooser.materialHolder = model;
@@ -71,8 +70,7 @@ namespace Host
 
 		static CoinsPanel CoinsCanvas(string name)
 		{
-			GameObject canvas = Obj(name);
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas(name);
 			canvas.AddComponent<AdButtons>();
 			Text("Novci", Obj("Money", canvas));
 			return canvas.AddComponent<CoinsPanel>();

@@ -70,8 +70,7 @@ namespace Host
 			Background("Background").AddComponent<OTSpriteScale>();
 			Background("MenuBackground").AddComponent<Scale>();
 
-			GameObject canvas = Obj("Canvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("Canvas");
 			GameObject menuObject = Obj("MainMenu");
 			MainMenu menu = menuObject.AddComponent<MainMenu>();
 			GameObject startPanel = Obj("StartPanel", canvas);

@@ -22,8 +22,7 @@ namespace Host
 		static void Make()
 		{
 			MainCamera();
-			GameObject canvas = Obj("Canvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("Canvas");
 
 			GameObject main = Inactive(Obj("MainPanel", canvas));
 			MainPanelController panels = main.AddComponent<MainPanelController>();

@@ -22,13 +22,6 @@ namespace Host
 			Scene(MiniGame3Scenes.MINI_GAME_3_LEADERBOARD_SCENE, Leaderboard);
 		}
 
-		static GameObject Canvas()
-		{
-			GameObject canvas = Obj("Canvas");
-			canvas.AddComponent<Canvas>();
-			return canvas;
-		}
-
 		// The canvas's tap sound, played by each of its buttons besides the button's own handler.
 		static ButtonTapSound TapSound(GameObject canvas)
 		{
@@ -61,7 +54,7 @@ namespace Host
 			menu.btnClip = Clip("btnClip");
 			menu.monster = Obj("monster", null, -12, -2);
 			Audio(Add<BackgroundMusic>("BackgroundMusic").gameObject, "music").loop = true;
-			GameObject canvas = Canvas();
+			GameObject canvas = Canvas("Canvas");
 			MiniGame3_ButtonHandler handler = canvas.AddComponent<MiniGame3_ButtonHandler>();
 			ButtonTapSound tap = TapSound(canvas);
 			menu.bestNumber = handler.BestScore = Text("BestNumber", canvas);
@@ -112,7 +105,7 @@ namespace Host
 			game.btnClip = Clip("btnClip");
 			game.correctClip = Clip("correct");
 			game.wrongClip = Clip("wrong");
-			GameObject canvas = Canvas();
+			GameObject canvas = Canvas("Canvas");
 			game.scoreNumber = Text("ScoreNumber", canvas);
 			game.timeNumber = Text("TimeNumber", canvas);
 			game.num1 = Text("Num1", canvas);
@@ -129,7 +122,7 @@ namespace Host
 		static void GameOver()
 		{
 			MainCamera();
-			GameObject canvas = Canvas();
+			GameObject canvas = Canvas("Canvas");
 			GameOverScene over = canvas.AddComponent<GameOverScene>();
 			over.btnClip = Clip("btnClip");
 			over.scoreNumber = Text("ScoreNumber", canvas);
@@ -150,7 +143,7 @@ namespace Host
 
 		static void Leaderboard()
 		{
-			GameObject canvas = Canvas();
+			GameObject canvas = Canvas("Canvas");
 			MiniGame3_Leaderboard board = canvas.AddComponent<MiniGame3_Leaderboard>();
 			board.score = new Text[10];
 			board.userName = new Text[10];

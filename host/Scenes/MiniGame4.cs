@@ -72,8 +72,7 @@ namespace Host
 			game.player = player;
 			camera.gameObject.AddComponent<PlayerCamera>().target = body.transform;
 
-			GameObject canvas = Obj("Canvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("Canvas");
 			GUIManager gui = canvas.AddComponent<GUIManager>();
 			gui.Game = game;
 			game.myGUI = gui;

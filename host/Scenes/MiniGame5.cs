@@ -26,8 +26,7 @@ namespace Host
 			Audio(music, "MiniGame5Music");
 			music.AddComponent<MiniGame5_BackgroundMusic>();
 
-			GameObject canvas = Obj("Canvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("Canvas");
 			MiniGame5_ButtonHandler menu = canvas.AddComponent<MiniGame5_ButtonHandler>();
 			menu.spriteSound_On = Sprite("spriteSound_On");
 			menu.spriteSound_Off = Sprite("spriteSound_Off");
@@ -56,8 +55,7 @@ namespace Host
 			Audio(music, "GameOverMusic");
 			music.AddComponent<MuteMusic>();
 
-			GameObject canvas = Obj("Canvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("Canvas");
 			MiniGame5_GameOver over = canvas.AddComponent<MiniGame5_GameOver>();
 			over.scoreText = Text("ScoreText", canvas);
 			over.userName = Text("UserName", canvas);
@@ -66,8 +64,7 @@ namespace Host
 
 		static void Leaderboard()
 		{
-			GameObject canvas = Obj("Canvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("Canvas");
 			MiniGame5_Leaderboard board = canvas.AddComponent<MiniGame5_Leaderboard>();
 			board.score = new Text[10];
 			board.userName = new Text[10];

@@ -59,8 +59,7 @@ namespace Host
 			set.whiteBody = Texture("whiteBody"); set.whiteHead = Texture("whiteHead"); set.whiteHair = Texture("whiteHair"); set.whiteTail = Texture("whiteTail");
 			Prefab(character, "Character");
 
-			GameObject canvas = Obj("EpicBasicButtonCanvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("EpicBasicButtonCanvas");
 			GameObject rooms = Obj("RoomButtons", canvas);
 			Button("Button - Main", rooms);
 			Button("Button - Bathroom", rooms);
@@ -77,8 +76,7 @@ namespace Host
 			Text("CoinsNumber", Obj("Money", canvas));
 			Prefab(canvas, "EpicBasicButtonCanvas");
 
-			GameObject popupCanvas = Obj("PopupCanvas");
-			popupCanvas.AddComponent<Canvas>();
+			GameObject popupCanvas = Canvas("PopupCanvas");
 			GameObject panel = Obj("PopupPanel", popupCanvas);
 			PopupPanel popup = panel.AddComponent<PopupPanel>();
 			popup.labelText = Text("Label", panel);
@@ -125,8 +123,7 @@ namespace Host
 		// The bath room: its soap button, under RoomSpecificCanvas.
 		static void BathRoom()
 		{
-			GameObject canvas = Obj("RoomSpecificCanvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("RoomSpecificCanvas");
 			Button("Button - Soap", canvas);
 		}
 
@@ -140,16 +137,13 @@ namespace Host
 			ui.roomLight = Obj("Room Light");
 			ui.roomLight.AddComponent<Light>().intensity = 0.5f;
 
-			GameObject background = Obj("BackgroundCanvas");
-			background.AddComponent<Canvas>();
+			GameObject background = Canvas("BackgroundCanvas");
 			Add<RawImage>("Background", background);
 			Image("BedTop", Obj("Bed", background));
 			Image("Clock", background);
-			GameObject bottom = Obj("BedBottomCanvas");
-			bottom.AddComponent<Canvas>();
+			GameObject bottom = Canvas("BedBottomCanvas");
 			Image("BedBottom", bottom);
-			GameObject canvas = Obj("RoomSpecificCanvas");
-			canvas.AddComponent<Canvas>();
+			GameObject canvas = Canvas("RoomSpecificCanvas");
 			Button("Button - LightToggleButton", canvas).GetComponent<Image>().sprite = ui.spriteLightOff;
 
 			GameObject stars = Inactive(Obj("BlinkingStars"));
