@@ -76,6 +76,7 @@ namespace Host
 			if (line.Length == 0 || line.StartsWith("#")) return;
 			int space = line.IndexOf(' ');
 			string verb = space < 0 ? line : line.Substring(0, space), rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+			EngineLoop.Starts();
 			switch (verb)
 			{
 				case "wait":

@@ -327,8 +327,7 @@ namespace UnityEngine
 			List<Action> actions = nextFrame;
 			nextFrame = new List<Action>();
 			foreach (Action a in actions) { try { a(); } catch (Exception e) { OnException(e); } }
-			foreach (MonoBehaviour b in Behaviours())
-				if (!b.started && b.awoken && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Call(b, "Start", null); }
+			Starts();
 			Each("FixedUpdate");
 			Each("Update");
 			foreach (Invocation i in invokes.ToArray())
@@ -346,6 +345,13 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, float> d in doomed.ToArray())
 				if (Time.time >= d.Value - 0.0001f) { doomed.Remove(d); DestroyNow(d.Key); }
 			if (pendingScene != null) LoadNow(pendingScene);
+		}
+		// Start for each script that is awake and enabled and has not started: before its first Update, and before the
+		// host hands it any input.
+		public static void Starts()
+		{
+			foreach (MonoBehaviour b in Behaviours())
+				if (!b.started && b.awoken && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Call(b, "Start", null); }
 		}
 		static void Each(string method)
 		{

@@ -37,6 +37,7 @@ public class MiniGame1Tests
 			Assert.Equal("stopAnim", enemy.GetComponent<OTAnimatingSprite>().playing);
 		}
 		Assert.True(Health().counter < 8);
+		Assert.Contains("GamePanel/Score active", Session.Run("MiniGame1", null, "click StartBtn", "show GamePanel/Score"));
 	}
 
 	[Fact]
