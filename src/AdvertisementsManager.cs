@@ -357,6 +357,16 @@ public class AdvertisementsManager : MonoBehaviour
         }
     }
 
+    // AdMob's reward arrives off the main thread: it only sets the flag, and the reward is paid here.
+    void Update()
+    {
+        if (shouldRewardUser)
+        {
+            shouldRewardUser = false;
+            Reward();
+        }
+    }
+
     private void AdMob_RewardedVideo_1_OnAdClosed(object sender, System.EventArgs e)
     {
         RequestAdmobReward_1();

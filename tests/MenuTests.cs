@@ -23,7 +23,7 @@ public class MenuTests
 	[Fact]
 	public void SkinChooserStepsSlidesAndBuysTheWhiteTiger()
 	{
-		string output = Session.Run("ChooseTexture", "MyCoins = 600\n", "wait 0.1", "show Play", "click LeftArrow", "click RightArrow", "click RightArrow",
+		string output = Session.Run("MainScene", "MyCoins = 600\n", "wait 0.1", "show Play", "click LeftArrow", "click RightArrow", "click RightArrow",
 			"show CharacterHolder", "show Play", "send CharacterHolder : DisableInput", "show LeftArrow", "send CharacterHolder : SetTexture",
 			"send CharacterHolder : EnableInput", "show LeftArrow", "show RightArrow", "click Play", "show Label", "click Yes", "show Label", "click OK", "show Play");
 		Assert.Contains("Play unlocked", output);
@@ -41,11 +41,11 @@ public class MenuTests
 	[Fact]
 	public void SkinChooserRefusesShortCoinsAndReturnsOnEscapeOrDefault()
 	{
-		string output = Session.Run("ChooseTexture", "MyCoins = 100\n", "wait 0.1", "click RightArrow", "click Play", "click Yes", "show Label", "click OK", "key Escape");
+		string output = Session.Run("MainScene", "MyCoins = 100\n", "wait 0.1", "click RightArrow", "click Play", "click Yes", "show Label", "click OK", "key Escape");
 		Assert.Contains("text=\"You do not have enough coins to buy the White Tiger!\"", output);
 		Assert.Contains("scene MainRoom", output);
 		Assert.False(PlayerPrefs.HasKey("Texture_1") || PlayerPrefs.HasKey("TextureMaterial"));
-		output = Session.Run("ChooseTexture", "TextureMaterial = 1\nTexture_1 = 1\n", "wait 0.1", "click LeftArrow", "click Play");
+		output = Session.Run("MainScene", "TextureMaterial = 1\nTexture_1 = 1\n", "wait 0.1", "click LeftArrow", "click Play");
 		Assert.Contains("scene MainRoom", output);
 		Assert.Equal(0, PlayerPrefs.GetInt("TextureMaterial", -1));
 	}
@@ -53,7 +53,7 @@ public class MenuTests
 	[Fact]
 	public void ModelTurnsWithADragAndKeepsTurningAfterRelease()
 	{
-		Session.Run("ChooseTexture", null, "wait 0.1", "axis Mouse X 10", "tap 540 960", "axis Mouse X 0");
+		Session.Run("MainScene", null, "wait 0.1", "axis Mouse X 10", "tap 540 960", "axis Mouse X 0");
 		Vector3 released = Session.Find("CharacterHolder").transform.forward;
 		Game.Run("wait 0.02");
 		Assert.True(Vector3.Dot(released, Session.Find("CharacterHolder").transform.forward) < 0.95f);
@@ -63,9 +63,9 @@ public class MenuTests
 	public void ChooserOpensOnTheSavedSkinAndTheRoomsWearIt()
 	{
 		const string bought = "TextureMaterial = 1\nTexture_1 = 1\n";
-		Session.Run("ChooseTexture", bought, "wait 0.1");
+		Session.Run("MainScene", bought, "wait 0.1");
 		Assert.Equal("whiteBody", Wears("Model"));
-		Assert.Contains("scene MainRoom", Session.Run("ChooseTexture", bought, "wait 0.1", "click Play", "wait 0.1"));
+		Assert.Contains("scene MainRoom", Session.Run("MainScene", bought, "wait 0.1", "click Play", "wait 0.1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("TextureMaterial"));
 		Assert.Equal("whiteBody", Wears("Character(Clone)"));
 	}
@@ -95,8 +95,10 @@ public class MenuTests
 			for (int i = 0; i < play.Length; i++)
 			{
 				Persistent.Ids = ids += blank[i];
-				string output = Session.Run("MiniGames", null, "wait 0.1", Send + "ShowPlayInterstitial", Send + "ShowRewardedVideo");
+				string output = Session.Run("MiniGames", null, "wait 0.1", Send + "ShowPlayInterstitial", Send + "ShowRewardedVideo", "wait 0.1", "show Novci");
 				Assert.Equal(play[i] + "|[ad] " + (i < 3 ? "heyzap rewarded heyzap-publisher" : "admob rewarded admob-rewarded-1"), Lines(output));
+				Assert.Contains("Novci active text=\"50\"", output);
+				Assert.Equal(50, PlayerPrefs.GetInt("MyCoins"));
 			}
 		}
 		finally { Persistent.Ids = null; }

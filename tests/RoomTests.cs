@@ -130,19 +130,26 @@ public class RoomTests
 	}
 
 	[Fact]
-	public void BackAndEscapeLoadMainSceneButNotWhileAPopupIsOpen()
+	public void BackAndEscapeOpenTheSkinChooserButNotWhileAPopupIsOpen()
 	{
-		Assert.Contains("scene MainScene", Session.Run(null, "", "wait 0.1", "click Button - Back"));
+		foreach (string back in new[] { "click Button - Back", "key Escape" })
+		{
+			string chooser = Session.Run("BedRoom", "MyCoins = 10\n", back, "wait 0.1", "show Play", "show CoinsNumber");
+			Assert.Contains("scene MainScene", chooser);
+			Assert.Contains("ChooseTextureCanvas/Play active", chooser);
+			Assert.Contains("CoinsNumber active text=\"10\"", chooser);
+		}
 		string output = Session.Run("BathRoom", "", "wait 0.1", "click Button - Gym", "click Button - Back", "key Escape", "show Label", "click No", "key Escape");
 		Assert.True(output.IndexOf("Label active") < output.IndexOf("scene MainScene"));
 	}
 
 	[Fact]
-	public void MiniGamesAndCoinsButtonsLoadTheirScreens()
+	public void MiniGamesAndCoinsScreensOpenAndGoBackToTheRoom()
 	{
-		Assert.Contains("scene MiniGames", Session.Run("BathRoom", "", "wait 0.1", "click Button - MiniGames"));
-		Assert.Equal("BathRoom", PlayerPrefs.GetString("PreviousLoadedLevel"));
-		Assert.Contains("scene FreeCoins", Session.Run("Gym", "", "wait 0.1", "click Button - Coins"));
+		Func<string, string> scenes = output => string.Join(" ", Shown(output, "scene").Select(l => l.Trim().Substring(6)));
+		Assert.Equal("BathRoom MiniGames BathRoom MiniGames MiniGame4 MiniGames BathRoom", scenes(Session.Run("BathRoom", "", "wait 0.1", "click Button - MiniGames",
+			"click Back", "click Button - MiniGames", "click Play MiniGame4", "click Exit", "click Back")));
+		Assert.Equal("Gym FreeCoins MainRoom", scenes(Session.Run("Gym", "", "wait 0.1", "click Button - Coins", "click Back")));
 		Assert.Equal("Gym", RoomUIManager.previousLoadedLevel);
 	}
 

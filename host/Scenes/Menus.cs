@@ -1,4 +1,4 @@
-// The menu screens: the skin chooser (ChooseTexture), the free coins screen and the mini games screen.
+// The menu screens: the skin chooser (MainScene, which the rooms' Back opens), the free coins screen and the mini games screen.
 using UnityEngine;
 using UnityEngine.UI;
 using static Host.Build;
@@ -11,7 +11,7 @@ namespace Host
 
 		public void Register()
 		{
-			Scene("ChooseTexture", ChooseTexture);
+			Scene("MainScene", ChooseTexture);
 			Scene(Scenes.FREE_COINS_SCENE, FreeCoins);
 			Scene(Scenes.MINI_GAMES_SCENE, MiniGamesScreen);
 		}
@@ -43,7 +43,7 @@ namespace Host
 		}
 
 		// The coins panel: its count (Money/Novci), the free panel with the rewarded video and the
-		// purchase buttons, and the purchase panel that the purchase button opens.
+		// purchase buttons, the purchase panel that the purchase button opens, and Back.
 		static void FreeCoins()
 		{
 			CoinsPanel panel = CoinsCanvas("FreeCoinsCanvas");
@@ -52,6 +52,7 @@ namespace Host
 			Button("Purchase", panel.freeCoinsPanel, panel.purchaseButton);
 			panel.purchaseCoinsPanel = Inactive(Obj("PurchaseCoinsPanel", panel.gameObject));
 			Text("Coins", panel.gameObject).gameObject.AddComponent<CoinsRefresh>();
+			Button("Back", panel.gameObject, panel.GetComponent<AdButtons>().OnButton_Back);
 		}
 
 		// A button for each mini game, the rewarded video, Back, and the coin count that a reward refreshes.
