@@ -61,6 +61,7 @@ public class Tile : MonoBehaviour
 		if(tag == "2")
 		{
 			Game.addInactiveTile (gameObject);
+			return 1f;
 		}
 		return tag == "3" ? springBounce : 1f;
 	}

@@ -128,6 +128,19 @@ public class MiniGame4Tests
 	}
 
 	[Fact]
+	public void AOnceTileAlwaysGivesANormalBounceAndGoesOnTop()
+	{
+		Session.Run(Scene, null, "wait 0.1");
+		for (int i = 0; i < 50; i++)
+		{
+			Tile once = Object.FindObjectsOfType<Tile>().First(t => t.tag == "2");
+			float y = once.transform.position.y;
+			Assert.Equal(1f, once.land());
+			Assert.True(once.transform.position.y > y);
+		}
+	}
+
+	[Fact]
 	public void PowerupGivesHigherBouncesAndGoesBack()
 	{
 		string output = Session.Run(Scene, null, "wait 0.1", "click Play", "hit Player : Item0", "show Item0", "wait 2");
