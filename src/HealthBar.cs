@@ -199,6 +199,7 @@ public class HealthBar : MonoBehaviour {
 
     void GameOver()
     {
+        AdvertisementsManager.instance.ShowMiniGame1Interstitial();
         Score scr= GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Score>();
 
         PauseBtn.SetActive(false);

@@ -60,7 +60,6 @@ public class MainMenu : MonoBehaviour
     void MainMenuOnGameOver()
     {
         Debug.Log("Main Menu On Game Over");
-        AdvertisementsManager.instance.ShowMiniGame1Interstitial();
         HighScorePanel.SetActive(false);
         StartPanel.SetActive(true);
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<HealthBar>().enabled = false;
@@ -107,6 +106,7 @@ public class MainMenu : MonoBehaviour
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Score>().SendMessage("reset");
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Score>().SendMessage("ShowHideScore", true);
         GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterController>().enabled = true;
+        GameObject.FindGameObjectWithTag("Player").GetComponent<SpriteRenderer>().color = Color.white;
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Score>().IsNewHighScore=false;
 
   

@@ -4,6 +4,8 @@ using Xunit;
 
 public class MiniGame1Tests
 {
+	const string Heyzap = "[ad] heyzap interstitial heyzap-publisher";
+
 	static string Play(string prefs, params string[] commands)
 	{
 		return Session.Run("MiniGame1", prefs, new[] { "wait 0.1", "click StartBtn", "wait 0.1" }.Concat(commands).ToArray());
@@ -86,14 +88,17 @@ public class MiniGame1Tests
 		Assert.True(AudioListener.pause);
 
 		output = Play(null, Times(8, "send Main Camera : UpdateScore").Concat(new[] { "click MenuBtn", "show StartPanel",
-			"click HighScoreBtn", "show StartPanel", "show HighScorePanel", "click MenuBtn", "click StartBtn", "wait 0.1" }).ToArray());
+			"click HighScoreBtn", "show StartPanel", "show HighScorePanel", "click MenuBtn", "click StartBtn", "wait 0.1", "show Player" }).ToArray());
+		Assert.Equal(new[] { Heyzap, Heyzap, "Main Menu On Game Over", "Main Menu On Game Over", "[ad] admob interstitial admob-interstitial-3" },
+			output.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("[ad] ") && !l.Contains("banner") || l.StartsWith("Main Menu")));
+		Assert.EndsWith("Player active sprite=Player", output.Trim());
 		Assert.Contains("StartPanel active", output);
 		Assert.Contains("StartPanel inactive", output);
 		Assert.Contains("HighScorePanel active", output);
 		Assert.Equal(new[] { "full", "full", "full", "full" }, GUI.Drawn);
 		Assert.True(Session.Find("Player").GetComponent<CharacterController>().enabled);
 		Assert.True(Session.Find("GamePanel/PauseBtn").activeSelf);
-		Assert.Equal(4, PlayerPrefs.GetInt("adcounterPlayerprefsForMiniGame1"));
+		Assert.Equal(3, PlayerPrefs.GetInt("adcounterPlayerprefsForMiniGame1"));
 	}
 
 	[Fact]
