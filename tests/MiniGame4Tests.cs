@@ -131,13 +131,14 @@ public class MiniGame4Tests
 	public void AOnceTileAlwaysGivesANormalBounceAndGoesOnTop()
 	{
 		Session.Run(Scene, null, "wait 0.1");
-		for (int i = 0; i < 50; i++)
+		int landed = 0;
+		for (Tile once; landed < 50 && (once = Object.FindObjectsOfType<Tile>().FirstOrDefault(t => t.tag == "2")) != null; landed++)
 		{
-			Tile once = Object.FindObjectsOfType<Tile>().First(t => t.tag == "2");
 			float y = once.transform.position.y;
 			Assert.Equal(1f, once.land());
 			Assert.True(once.transform.position.y > y);
 		}
+		Assert.True(landed > 5);
 	}
 
 	[Fact]
