@@ -54,9 +54,9 @@ public class MenuTests
 	public void ModelTurnsWithADragAndKeepsTurningAfterRelease()
 	{
 		Session.Run("ChooseTexture", null, "wait 0.1", "axis Mouse X 10", "tap 540 960", "axis Mouse X 0");
-		Vector3 released = Session.Find("CharacterHolder").transform.forward;
+		float released = Session.Find("CharacterHolder").transform.eulerAngles.y;
 		Game.Run("wait 0.02");
-		Assert.True(Vector3.Dot(released, Session.Find("CharacterHolder").transform.forward) < 0.95f);
+		Assert.True(Mathf.Abs(Session.Find("CharacterHolder").transform.eulerAngles.y - released) > 18f);
 	}
 
 	[Fact]
@@ -134,7 +134,9 @@ public class MenuTests
 				"click CrossPromoButton", Send + "ShowCrossPromotion");
 			Assert.Contains("CrossPromoButton inactive", output);
 			Assert.Equal("[ad] cross promotion 7|[ad] cross promotion 9|[ad] cross promotion 7|[ad] cross promotion -1", Lines(output));
-			Assert.NotNull(Session.Find("CrossPromoButton").GetComponent<iTween>());
+			Assert.NotEqual(Vector3.one, Session.Find("CrossPromoButton").transform.localScale);
+			Session.Then("wait 0.5");
+			Assert.Equal(Vector3.one, Session.Find("CrossPromoButton").transform.localScale);
 		}
 		finally { Persistent.PromoList = "promos.txt"; }
 	}
@@ -142,9 +144,10 @@ public class MenuTests
 	[Fact]
 	public void MiniGamesScreenPlaysEachGameAfterAnAdAndGoesBack()
 	{
-		string output = Session.Run(Scenes.MINI_GAMES_SCENE, "MyCoins = 10\n", Menus.MiniGames.SelectMany(g => new[] { "wait 0.1", "click Play " + g, "load MiniGames" })
+		string[] games = { "MiniGame1", "MiniGame2", "MiniGame3_MenuScene", "MiniGame4", "MiniGame5_mainMenu" };
+		string output = Session.Run(Scenes.MINI_GAMES_SCENE, "MyCoins = 10\n", games.SelectMany(g => new[] { "wait 0.1", "click Play " + g, "load MiniGames" })
 			.Concat(new[] { "wait 0.1", "click RewardedVideo", "wait 0.1", "show Novci", "click Back" }).ToArray());
-		Assert.Equal("scene MiniGames|" + string.Concat(Menus.MiniGames.Select(g => Admob + "1|scene " + g + "|scene MiniGames|")) + "[ad] heyzap rewarded heyzap-publisher|" + Admob + "2|scene MainRoom",
+		Assert.Equal("scene MiniGames|" + string.Concat(games.Select(g => Admob + "1|scene " + g + "|scene MiniGames|")) + "[ad] heyzap rewarded heyzap-publisher|" + Admob + "2|scene MainRoom",
 			Lines(output, @"\[ad] (?!banner)|scene"));
 		Assert.Contains("Novci active text=\"60\"", output);
 	}
