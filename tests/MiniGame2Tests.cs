@@ -11,7 +11,7 @@ public class MiniGame2Tests
 	{
 		foreach (SpriteRenderer tile in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
 		{
-			Vector3 p = Camera.main.WorldToScreenPoint(tile.transform.position);
+			Vector3 p = Vector3.Scale(Camera.main.WorldToViewportPoint(tile.transform.position), new Vector3(Screen.width, Screen.height, 1));
 			if (Mathf.Abs(p.y - 480) < 1 && (tile.materials[0].color == Color.white) == lit) return Mathf.RoundToInt(p.x);
 		}
 		throw new InvalidOperationException("no tile");
