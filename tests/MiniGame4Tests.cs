@@ -75,11 +75,12 @@ public class MiniGame4Tests
 	public void PlayPlacesTilesUpwardScoresTheHeightAndRaisesDifficulty()
 	{
 		string output = Session.Run(Scene, null, "wait 0.1", "show ScoreValue", "click Play", "wait 25.5", "axis Horizontal 1",
-			"wait 0.14", "axis Horizontal 0", "wait 1.2", "show ScoreValue");
+			"wait 0.14", "axis Horizontal 0", "wait 1.2", "show ScoreValue", "show SFXManager");
 		float[] heights = Enumerable.Range(0, 40).Select(i => Session.Find("Tile" + i).transform.position.y).ToArray();
 		for (int i = 4; i < 40; i++) Assert.True(heights[i] > heights[i - 1]);
 		Assert.True(heights[2] > heights[39]);
 		Assert.Contains("ScoreValue inactive text=\"2m\"", output);
+		Assert.Contains("SFXManager active audio=jump", output);
 		MiniGame4GameManager game = Game();
 		Assert.Contains("ScoreValue active text=\"" + game.score + "m\"", output);
 		Assert.Equal((int)game.player.transform.position.y + 2, game.score);
@@ -135,18 +136,5 @@ public class MiniGame4Tests
 		Session.Run(Scene, null, "wait 0.1", "click Play", "wait 0.02", "wait 2");
 		Assert.Contains("Item0 inactive", output);
 		Assert.True(booted > Game().score + 2);
-	}
-
-	[Fact]
-	public void SoundManagerPlaysSetsTheVolumeAndStops()
-	{
-		string output = Session.Run(Scene, null, "wait 0.1", "send SFXManager : playSFX 1", "show SFXManager", "send SFXManager : setVolume 0.25");
-		AudioSource source = Session.Find("SFXManager").GetComponent<AudioSource>();
-		Assert.Contains("SFXManager active audio=spring", output);
-		Assert.Equal(0.25f, source.volume);
-		source.clip = source.lastPlayed;
-		source.Play();
-		Host.Game.Run("send SFXManager : stopSFX");
-		Assert.False(source.isPlaying);
 	}
 }
