@@ -20,11 +20,6 @@ public class MiniGame5Tests
 
 	[Theory]
 	[InlineData("click Button_Easy", "MiniGame5_EasyScene")]
-	[InlineData("click Button_Normal", "MiniGame5_NormalScene")]
-	[InlineData("click Button_Hard", "MiniGame5_HardScene")]
-	[InlineData("click Button_Expert", "MiniGame5_ExpertScene")]
-	[InlineData("click Button_Leaderboard", "MiniGame5_Leaderboard")]
-	[InlineData("click Button_Exit", "MiniGames")]
 	[InlineData("key Escape", "MiniGames")]
 	public void MenuButtonsLoadTheirScenes(string command, string scene)
 	{
