@@ -1,6 +1,5 @@
 // Small helpers that the scene builders use to make objects, UI and blank art, as the editor would.
 using System;
-using System.Reflection;
 using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.Events;
@@ -107,17 +106,6 @@ namespace Host
 			Animation animation = go.AddComponent<Animation>();
 			foreach (string clip in clips) animation.AddClip(clip);
 			return animation;
-		}
-
-		// A private inspector field, set as the editor sets it.
-		public static void Set(object target, string field, object value)
-		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null) { f.SetValue(target, value); return; }
-			}
-			throw new MissingFieldException(target.GetType().Name, field);
 		}
 
 		// A prefab: kept out of the scene until it is instantiated; a Resources one is also loadable by name.
