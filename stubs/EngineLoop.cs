@@ -25,7 +25,7 @@ namespace UnityEngine
 		static int building;
 		static string pendingScene;
 
-		class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
+		class Invocation { public MonoBehaviour owner; public string method; public float at; }
 
 		public static void NextFrame(Action action) { nextFrame.Add(action); }
 
@@ -131,7 +131,7 @@ namespace UnityEngine
 
 		// Instantiate: the object and its children copied, their serialized fields copied, and references
 		// into the original pointed at the copy's own objects.
-		internal static Object Clone(Object original, Transform parent)
+		internal static Object Clone(Object original)
 		{
 			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -140,7 +140,6 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component) CopyFields(pair.Key, pair.Value, map);
 			copy.name = source.name + "(Clone)";
-			if (parent != null) copy.transform.SetParent(parent, false);
 			building--;
 			if (building == 0 && !copy.prefab && copy.activeInHierarchy) Awaken(copy, false);
 			return map[original];
@@ -281,17 +280,13 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines) if (c.owner == (object)owner && which(c)) c.done = true;
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
+		internal static void Invoke(MonoBehaviour owner, string method, float time)
 		{
-			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
+			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time });
 		}
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
 		{
-			invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(i => i.owner == (object)owner && i.method == method);
+			invokes.RemoveAll(i => i.owner == (object)owner && i.method == method);
 		}
 
 		internal static void RequestLoad(string name) { pendingScene = name; }
@@ -335,7 +330,7 @@ namespace UnityEngine
 			{
 				if (i.owner.destroyed) { invokes.Remove(i); continue; }
 				if (Time.time < i.at - 0.0001f) continue;
-				if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
+				invokes.Remove(i);
 				Call(i.owner, i.method, null);
 			}
 			RunCoroutines(false);

@@ -12,7 +12,7 @@ namespace GoogleMobileAds.Api
 	public class Reward : EventArgs { }
 	public class AdFailedToLoadEventArgs : EventArgs { }
 	public class AdSize { public static readonly AdSize SmartBanner = new AdSize(); }
-	public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+	public enum AdPosition { BottomRight }
 
 	public class InterstitialAd
 	{

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public class Texture : Object { public int width = 128, height = 128; }
-	public enum TextureFormat { ARGB32 = 5, RGBA32 = 4, BGRA32 = 14 }
+	public enum TextureFormat { BGRA32 = 14 }
 	public class Texture2D : Texture
 	{
 		public byte[] data;
@@ -20,7 +20,6 @@ namespace UnityEngine
 	{
 		public Vector3 center, size;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents { get { return size / 2f; } }
 	}
 	public class Sprite : Object
 	{
@@ -30,7 +29,7 @@ namespace UnityEngine
 		public Bounds bounds = new Bounds(Vector3.zero, new Vector3(1, 1, 0));
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name }; }
 	}
-	public class AudioClip : Object { public float length = 1f; }
+	public class AudioClip : Object { }
 	public class GUISkin : Object { }
 	public class Material : Object
 	{
@@ -51,85 +50,66 @@ namespace UnityEngine
 			get { if (!ownMaterial) { materials[0] = materials[0].Copy(); ownMaterial = true; } return materials[0]; }
 			set { materials[0] = value; ownMaterial = true; }
 		}
-		public Material sharedMaterial { get { return materials[0]; } set { materials[0] = value; } }
-		public int sortingOrder;
 	}
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color { get { return material.color; } set { material.color = value; } }
-		public bool flipX;
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
 
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioRolloffMode { Linear }
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop, playOnAwake = true;
 		public AudioRolloffMode rolloffMode;
 		public bool isPlaying;
 		// The last clip that it played, by Play or PlayOneShot.
 		public AudioClip lastPlayed;
 		public void Play() { isPlaying = clip != null; lastPlayed = clip; }
 		public void PlayOneShot(AudioClip shot) { lastPlayed = shot; }
-		public void PlayOneShot(AudioClip shot, float volumeScale) { lastPlayed = shot; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 	}
 
 	public struct AnimatorStateInfo
 	{
 		internal string state;
 		public bool IsName(string name) { return state == name; }
-		public float normalizedTime { get { return 0f; } }
 	}
 	public class Animator : Behaviour
 	{
 		public Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public List<string> triggers = new List<string>();
 		public string state = "";
-		public float speed = 1f;
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool b; return bools.TryGetValue(name, out b) && b; }
 		public void SetTrigger(string name) { triggers.Add(name); state = name; }
-		public void ResetTrigger(string name) { triggers.Remove(name); }
-		public void Play(string stateName) { state = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public class AnimationState
 	{
 		public string name;
-		public float speed = 1f, time, length = 1f;
-		public WrapMode wrapMode;
+		public float speed = 1f;
 	}
 	public class Animation : Behaviour, IEnumerable
 	{
 		// The clips that the host gives it, and the one that plays.
 		public List<AnimationState> clips = new List<AnimationState>();
 		public string playing;
-		public WrapMode wrapMode;
 		public void AddClip(string name) { clips.Add(new AnimationState { name = name }); }
 		public AnimationState this[string name] { get { return clips.Find(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return clips.GetEnumerator(); }
-		public bool Play() { return clips.Count > 0 && Play(clips[0].name); }
 		public bool Play(string name) { if (this[name] == null) return false; playing = name; return true; }
-		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public bool IsPlaying(string name) { return playing == name; }
-		public bool isPlaying { get { return playing != null; } }
-		public void Stop() { playing = null; }
 	}
 
-	public enum LightType { Spot, Directional, Point }
 	public class Light : Behaviour
 	{
 		public float intensity = 1f;
-		public Color color = Color.white;
 	}
 
 	public class ParticleSystem : Component
@@ -139,45 +119,26 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	public class Collider : Component { public bool enabled = true, isTrigger; }
-	public class BoxCollider : Collider { public Vector3 size = Vector3.one, center; }
-	public class Collider2D : Behaviour { public bool isTrigger; }
+	public class Collider2D : Behaviour { }
 	public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one, offset; }
 	public class Collision
 	{
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 	}
 	public class Collision2D
 	{
 		public GameObject gameObject;
-		public Transform transform { get { return gameObject.transform; } }
-		public Collider2D collider { get { return gameObject.GetComponent<Collider2D>(); } }
-	}
-	public enum ForceMode { Force, Impulse = 1 }
-	public enum ForceMode2D { Force, Impulse }
-	public class Rigidbody : Component
-	{
-		public Vector3 velocity;
-		public bool isKinematic, useGravity = true;
-		public void AddForce(Vector3 force) { velocity += force; }
-		public void AddForce(Vector3 force, ForceMode mode) { velocity += force; }
 	}
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float gravityScale = 1f;
-		public bool isKinematic;
 		public void AddForce(Vector2 force) { velocity += force; }
-		public void AddForce(Vector2 force, ForceMode2D mode) { velocity += force; }
 	}
 
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
-		public Color backgroundColor;
 		public static Camera main
 		{
 			get
@@ -202,16 +163,12 @@ namespace UnityEngine
 			Vector3 p = transform.position;
 			return new Vector3((w.x - p.x) / (2f * orthographicSize * aspect) + 0.5f, (w.y - p.y) / (2f * orthographicSize) + 0.5f, w.z - p.z);
 		}
-		public Vector3 WorldToScreenPoint(Vector3 w) { Vector3 v = WorldToViewportPoint(w); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public class GUIText : Behaviour
 	{
 		public string text = "";
 		public int fontSize;
-		public Color color = Color.white;
-		public FontStyle fontStyle;
 	}
 	public static class GUI
 	{
@@ -220,11 +177,10 @@ namespace UnityEngine
 		public static List<string> Drawn = new List<string>();
 		public static void BeginGroup(Rect position) { }
 		public static void EndGroup() { }
-		public static void Label(Rect position, string text) { Drawn.Add(text); }
 		public static void Label(Rect position, Texture image) { Drawn.Add(image == null ? "" : image.name); }
 	}
 
-	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
+	public enum TouchScreenKeyboardType { Default }
 	public class TouchScreenKeyboard
 	{
 		// The keyboard that the host's `type` and `done` reach.

@@ -10,12 +10,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public class Object
 	{
@@ -33,11 +30,10 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		public static Object Instantiate(Object original) { return EngineLoop.Clone(original, null); }
-		public static Object Instantiate(Object original, Transform parent) { return EngineLoop.Clone(original, parent); }
+		public static Object Instantiate(Object original) { return EngineLoop.Clone(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = EngineLoop.Clone(original, null);
+			Object copy = EngineLoop.Clone(original);
 			Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
 			t.position = position;
 			t.rotation = rotation;
@@ -46,7 +42,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
 		public static void Destroy(Object obj) { EngineLoop.Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { EngineLoop.Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -78,7 +73,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -87,16 +81,11 @@ namespace UnityEngine
 			components.Add(trans);
 			EngineLoop.Register(this);
 		}
-		public GameObject(string name, params Type[] types) : this(name)
-		{
-			foreach (Type t in types) AddComponent(t);
-		}
 
 		public Transform transform { get { return trans; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (trans.parent == null || trans.parent.gameObject.activeInHierarchy); } }
-		public bool isStatic;
 
 		public void SetActive(bool value)
 		{
@@ -106,7 +95,6 @@ namespace UnityEngine
 			bool now = activeInHierarchy;
 			if (was != now) EngineLoop.ActiveChanged(this, now);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -123,11 +111,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
@@ -135,7 +118,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 		public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
-		public T GetComponentInChildren<T>(bool includeInactive) { T[] all = GetComponentsInChildren<T>(includeInactive); return all.Length > 0 ? all[0] : default(T); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -152,7 +134,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -175,7 +156,6 @@ namespace UnityEngine
 			if (cut < 0) return name == path;
 			return name == path.Substring(cut + 1) && trans.parent != null && trans.parent.gameObject.MatchesPath(path.Substring(0, cut));
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			GameObject[] all = FindGameObjectsWithTag(tag);
@@ -197,16 +177,11 @@ namespace UnityEngine
 		public virtual Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public bool CompareTag(string t) { return owner.tag == t; }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -239,7 +214,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool started;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -250,15 +224,8 @@ namespace UnityEngine
 			return EngineLoop.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, c => c.method == methodName); }
-		public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, c => true); }
-		public void Invoke(string methodName, float time) { EngineLoop.Invoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.Invoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
+		public void Invoke(string methodName, float time) { EngineLoop.Invoke(this, methodName, time); }
 		public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -282,8 +249,6 @@ namespace UnityEngine
 			if (worldPositionStays) { position = pos; rotation = rot; }
 		}
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Transform Find(string path)
 		{
@@ -297,7 +262,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 
 		public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
 		public Vector3 position
@@ -313,7 +277,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -330,7 +293,5 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
 			else rotation = Quaternion.Euler(eulers) * rotation;
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void LookAt(Vector3 target) { rotation = Quaternion.LookRotation(target - position); }
 	}
 }

@@ -11,19 +11,15 @@ namespace UnityEngine
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public sealed class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public static class Time
 	{
 		public static float timeScale = 1f;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float timeSinceLevelLoad { get; internal set; }
 		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return EngineLoop.FrameTime * timeScale; } }
-		public static float fixedDeltaTime { get { return deltaTime; } }
-		public static float unscaledDeltaTime { get { return EngineLoop.FrameTime; } }
 		internal static void Advance()
 		{
 			frameCount++;
@@ -41,9 +37,9 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine("[error] " + message); }
 	}
 
-	public enum KeyCode { None, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch { public int fingerId; public Vector2 position; public TouchPhase phase; }
+	public enum KeyCode { Escape = 27 }
+	public enum TouchPhase { Began }
+	public struct Touch { public Vector2 position; public TouchPhase phase; }
 
 	public static class Input
 	{
@@ -54,19 +50,15 @@ namespace UnityEngine
 		public static Dictionary<string, float> Axes = new Dictionary<string, float>();
 
 		public static bool GetKeyDown(KeyCode key) { return KeysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return KeysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && MouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && MouseUp; }
 		public static bool GetMouseButton(int button) { return button == 0 && MouseHeld; }
 		public static Vector3 mousePosition { get { return MousePoint; } }
 		public static float GetAxis(string axisName) { float v; return Axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static Touch[] touches { get { return new Touch[0]; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
+	public enum ScreenOrientation { Portrait, LandscapeLeft, Landscape = LandscapeLeft }
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 	public static class Screen
 	{
@@ -75,7 +67,7 @@ namespace UnityEngine
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { Android = 11, LinuxPlayer = 13 }
 	public static class Application
 	{
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
@@ -83,8 +75,6 @@ namespace UnityEngine
 		public static int loadedLevel { get { return EngineLoop.SceneOrder.IndexOf(EngineLoop.LoadedScene); } }
 		public static void LoadLevel(string name) { EngineLoop.RequestLoad(name); }
 		public static void LoadLevel(int index) { EngineLoop.RequestLoad(EngineLoop.SceneOrder[index]); }
-		public static void OpenURL(string url) { Console.WriteLine("[url] " + url); }
-		public static void Quit() { Console.WriteLine("[quit]"); }
 	}
 
 	public static class PlayerPrefs
@@ -119,14 +109,9 @@ namespace UnityEngine
 		}
 		public static IEnumerable<KeyValuePair<string, object>> All() { return values; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
-		public static void DeleteAll() { values.Clear(); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static void SetString(string key, string value) { values[key] = value; }
@@ -137,7 +122,6 @@ namespace UnityEngine
 		// The prefabs that the host made, by name.
 		public static Dictionary<string, Object> Prefabs = new Dictionary<string, Object>();
 		public static Object Load(string path) { Object o; return Prefabs.TryGetValue(path, out o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
 	public static class AudioListener
@@ -148,19 +132,15 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		public int value;
 		// The host's layer table.
 		public static Dictionary<string, int> Layers = new Dictionary<string, int> { { "Default", 0 } };
 		public static int NameToLayer(string layerName) { int l; return Layers.TryGetValue(layerName, out l) ? l : -1; }
-		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
 		public Vector2 point;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
@@ -183,7 +163,6 @@ namespace UnityEngine
 			}
 			return best;
 		}
-		public static RaycastHit2D Linecast(Vector2 start, Vector2 end) { return Linecast(start, end, -1); }
 		static bool Clip(float p, float d, float min, float max, ref float t0, ref float t1)
 		{
 			if (Math.Abs(d) < 1e-9) return p >= min && p <= max;
@@ -203,13 +182,11 @@ namespace UnityEngine.SceneManagement
 		public string name;
 		public int buildIndex;
 	}
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 	public static class SceneManager
 	{
 		public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
 		public static void LoadScene(string sceneName) { EngineLoop.RequestLoad(sceneName); }
-		public static void LoadScene(int sceneBuildIndex) { EngineLoop.RequestLoad(EngineLoop.SceneOrder[sceneBuildIndex]); }
-		public static Scene GetActiveScene() { return new Scene { name = EngineLoop.LoadedScene, buildIndex = EngineLoop.SceneOrder.IndexOf(EngineLoop.LoadedScene) }; }
 		internal static void Loaded(string name, int index)
 		{
 			if (sceneLoaded != null) sceneLoaded(new Scene { name = name, buildIndex = index }, LoadSceneMode.Single);

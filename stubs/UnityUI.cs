@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 		// Listeners wired in the inspector are copied with the object, their targets pointed at the copy.
 		internal List<Delegate> persistent = new List<Delegate>();
 		internal List<Delegate> runtime = new List<Delegate>();
-		public void RemoveAllListeners() { runtime.Clear(); }
 		internal object CopyFor(Dictionary<Object, Object> map)
 		{
 			UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(GetType());
@@ -41,13 +40,10 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { runtime.Add(call); }
-		public void RemoveListener(UnityAction call) { runtime.Remove(call); }
 		public void Invoke() { Fire(); }
 	}
 	public class UnityEvent<T0> : UnityEventBase
 	{
-		public void AddListener(UnityAction<T0> call) { runtime.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { runtime.Remove(call); }
 		public void Invoke(T0 arg0) { Fire(arg0); }
 	}
 }
@@ -59,23 +55,15 @@ namespace UnityEditor.Events
 	{
 		public static void AddPersistentListener(UnityEvent unityEvent, UnityAction call) { unityEvent.persistent.Add(call); }
 		public static void AddPersistentListener<T0>(UnityEvent<T0> unityEvent, UnityAction<T0> call) { unityEvent.persistent.Add(call); }
-		public static void AddIntPersistentListener(UnityEventBase unityEvent, UnityAction<int> call, int argument)
-		{
-			unityEvent.persistent.Add((UnityAction)(() => call(argument)));
-		}
 	}
 }
 
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 	public class Canvas : Behaviour
 	{
 		public Camera worldCamera;
-		public RenderMode renderMode;
-		public int sortingOrder;
 	}
-	public class RectTransform : Component { }
 }
 
 namespace UnityEngine.UI
@@ -104,20 +92,17 @@ namespace UnityEngine.UI
 			fadeStart = ignoreTimeScale ? Time.unscaledTime : Time.time;
 			fadeLength = duration;
 		}
-		public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { color = targetColor; }
 	}
 	public class MaskableGraphic : Graphic { }
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite, overrideSprite;
-		public float fillAmount = 1f;
 	}
-	public class RawImage : MaskableGraphic { public Texture texture; }
+	public class RawImage : MaskableGraphic { }
 
 	public class Selectable : Behaviour
 	{
