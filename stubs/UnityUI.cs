@@ -1,5 +1,6 @@
-// Stand-in for Unity's UI and events: UnityEvent with runtime and persistent (inspector) listeners, Canvas,
-// Graphic with CrossFadeAlpha, Text, Image, RawImage, Button, Toggle, Slider. Nothing is drawn.
+// Stand-in for Unity's UI and events: UnityEvent with runtime and persistent (inspector) listeners, the
+// editor's UnityEventTools that adds the persistent ones, Canvas, Graphic with CrossFadeAlpha, Text, Image,
+// RawImage, Button, Toggle, Slider. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 
