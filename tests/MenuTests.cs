@@ -8,9 +8,9 @@ using Xunit;
 
 public class MenuTests
 {
-	const string Send = "send AdvertisementsManager : ", Admob = "[ad] admob interstitial admob-interstitial-", Heyzap = "[ad] heyzap interstitial heyzap-publisher";
+	internal const string Send = "send AdvertisementsManager : ", Admob = "[ad] admob interstitial admob-interstitial-", Heyzap = "[ad] heyzap interstitial heyzap-publisher";
 
-	static string Lines(string output, string pattern = @"\[ad] (?!banner)")
+	internal static string Lines(string output, string pattern = @"\[ad] (?!banner)")
 	{
 		return string.Join("|", output.Split('\n').Select(l => l.Trim()).Where(l => Regex.IsMatch(l, "^(" + pattern + ")")));
 	}

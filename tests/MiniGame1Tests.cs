@@ -4,8 +4,6 @@ using Xunit;
 
 public class MiniGame1Tests
 {
-	const string Heyzap = "[ad] heyzap interstitial heyzap-publisher";
-
 	static string Play(string prefs, params string[] commands)
 	{
 		return Session.Run("MiniGame1", prefs, new[] { "wait 0.1", "click StartBtn", "wait 0.1" }.Concat(commands).ToArray());
@@ -89,8 +87,8 @@ public class MiniGame1Tests
 
 		output = Play(null, Times(8, "send Main Camera : UpdateScore").Concat(new[] { "click MenuBtn", "show StartPanel",
 			"click HighScoreBtn", "show StartPanel", "show HighScorePanel", "click MenuBtn", "click StartBtn", "wait 0.1", "show Player" }).ToArray());
-		Assert.Equal(new[] { Heyzap, Heyzap, "Main Menu On Game Over", "Main Menu On Game Over", "[ad] admob interstitial admob-interstitial-3" },
-			output.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("[ad] ") && !l.Contains("banner") || l.StartsWith("Main Menu")));
+		Assert.Equal(string.Join("|", MenuTests.Heyzap, MenuTests.Heyzap, "Main Menu On Game Over", "Main Menu On Game Over", MenuTests.Admob + 3),
+			MenuTests.Lines(output, @"\[ad] (?!banner)|Main Menu"));
 		Assert.EndsWith("Player active sprite=Player", output.Trim());
 		Assert.Contains("StartPanel active", output);
 		Assert.Contains("StartPanel inactive", output);
