@@ -199,7 +199,7 @@ public class HealthBar : MonoBehaviour {
 
     void GameOver()
     {
-        AdvertisementsManager.instance.ShowMiniGame1Interstitial();
+        if (enabled) AdvertisementsManager.instance.ShowMiniGame1Interstitial();
         Score scr= GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Score>();
 
         PauseBtn.SetActive(false);

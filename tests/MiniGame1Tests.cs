@@ -85,7 +85,7 @@ public class MiniGame1Tests
 		Assert.Single(Object.FindObjectsOfType<Bullet>());
 		Assert.True(AudioListener.pause);
 
-		output = Play(null, Times(8, "send Main Camera : UpdateScore").Concat(new[] { "click MenuBtn", "show StartPanel",
+		output = Play(null, Times(9, "send Main Camera : UpdateScore").Concat(new[] { "click MenuBtn", "show StartPanel",
 			"click HighScoreBtn", "show StartPanel", "show HighScorePanel", "click MenuBtn", "click StartBtn", "wait 0.1", "show Player" }).ToArray());
 		Assert.Equal(string.Join("|", MenuTests.Heyzap, MenuTests.Heyzap, "Main Menu On Game Over", "Main Menu On Game Over", MenuTests.Admob + 3),
 			MenuTests.Lines(output, @"\[ad] (?!banner)|Main Menu"));

@@ -147,10 +147,9 @@ public class RoomTests
 	public void MiniGamesAndCoinsScreensOpenAndGoBackToTheRoom()
 	{
 		Func<string, string> scenes = output => string.Join(" ", Shown(output, "scene").Select(l => l.Trim().Substring(6)));
-		Assert.Equal("BathRoom MiniGames BathRoom MiniGames MiniGame4 MiniGames BathRoom", scenes(Session.Run("BathRoom", "", "wait 0.1", "click Button - MiniGames",
-			"click Back", "click Button - MiniGames", "click Play MiniGame4", "click Exit", "click Back")));
-		Assert.Equal("Gym FreeCoins MainRoom", scenes(Session.Run("Gym", "", "wait 0.1", "click Button - Coins", "click Back")));
-		Assert.Equal("Gym", RoomUIManager.previousLoadedLevel);
+		Assert.Equal("BathRoom MiniGames BathRoom MiniGames MiniGame4 MiniGames BathRoom BedRoom FreeCoins BedRoom", scenes(Session.Run("BathRoom", "",
+			"wait 0.1", "click Button - MiniGames", "click Back", "click Button - MiniGames", "click Play MiniGame4", "click Exit", "click Back",
+			"click Button - Bedroom", "wait 2", "click Button - Coins", "click Back")));
 	}
 
 	[Fact]
