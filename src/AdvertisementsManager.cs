@@ -406,7 +406,10 @@ public class AdvertisementsManager : MonoBehaviour
 
     private void AdMob_Banner_OnAdLoaded(object sender, System.EventArgs e)
     {
-        adMob_Banner.Hide();
+        if (Application.loadedLevelName != Scenes.MINI_GAMES_SCENE && Application.loadedLevelName != Scenes.FREE_COINS_SCENE)
+        {
+            adMob_Banner.Hide();
+        }
     }
 
     public void ShowAdMobBanner()
@@ -452,6 +455,8 @@ public class AdvertisementsManager : MonoBehaviour
             return true;
         }
 
+        DestroyFacebookInterstitial_1();
+        RequestFacebookInterstitial_1();
         return false;
     }
 
@@ -495,6 +500,8 @@ public class AdvertisementsManager : MonoBehaviour
             return true;
         }
 
+        DestroyFacebookInterstitial_2();
+        RequestFacebookInterstitial_2();
         return false;
     }
 

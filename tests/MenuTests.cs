@@ -120,6 +120,7 @@ public class MenuTests
 		string output = Session.Run(null, null, "wait 0.1", "click Button - MiniGames", "wait 0.1", "click Back", "show FadeImage", "wait 2", "show LoadingText",
 			"load FreeCoins", Send + "DestroyInterstitials", Send + "ShowPlayInterstitial", "load MiniGames");
 		Assert.Contains("FadeImage active sprite=FadeImage" + Environment.NewLine, output);
+		Assert.EndsWith("[ad] banner shown", Lines(Session.Run("MiniGames", null, "wait 0.1"), @"\[ad] banner"));
 		Assert.Contains("LoadingText active text=\"LOADING...\" alpha=0", output);
 		Assert.EndsWith("scene MiniGames|[ad] banner shown|" + Admob + "2|scene MainRoom|[ad] banner hidden|scene FreeCoins|[ad] banner shown|scene MiniGames", Lines(output, @"scene|\[ad]"));
 	}
