@@ -15,6 +15,7 @@ public class Buttons : MonoBehaviour
 		} else {
 			isSoundMuted = false;
 		}
+		originalColor = this.gameObject.GetComponent<Renderer> ().material.color;
 	}
 	
 	// Update is called once per frame

@@ -21,6 +21,8 @@ public class MenuButtons : MonoBehaviour {
 
 		}
 
+		originalColor = gameObject.GetComponent<Renderer>().material.color;
+
 	}
 	
 	// Update is called once per frame

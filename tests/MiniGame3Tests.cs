@@ -109,6 +109,7 @@ public class MiniGame3Tests
 		Assert.False(UpperOn());
 		Session.Then("wait 0.1");
 		Assert.True(UpperOn());
+		Assert.DoesNotContain("color=", Session.Then("send Up : OnMouseUpAsButton", "show Up"));
 		Assert.Contains("scene " + Menu, Session.Then("click Home"));
 	}
 
@@ -174,5 +175,6 @@ public class MiniGame3Tests
 		Assert.Contains("scene " + Game, Session.Run(HowTo, null, "wait 0.1", "click Play", "wait 0.8"));
 		Leads(HowTo, "click Home", Menu);
 		Leads(HowTo, "key Escape", Menu);
+		Assert.DoesNotContain("color=", Session.Run(HowTo, null, "wait 0.1", "send Play : OnMouseDown", "send Play : OnMouseExit", "show Play"));
 	}
 }
