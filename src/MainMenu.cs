@@ -168,7 +168,7 @@ public class MainMenu : MonoBehaviour
         } else
         {
             AudioListener.pause = false;
-            AudioListener.volume = 100;
+            AudioListener.volume = 1;
         
         }
     }

@@ -84,6 +84,8 @@ public class MiniGame1Tests
 		Assert.Equal("SoundOff", Session.Find("PausePanel/SoundBtn").GetComponent<UnityEngine.UI.Image>().overrideSprite.name);
 		Assert.Single(Object.FindObjectsOfType<Bullet>());
 		Assert.True(AudioListener.pause);
+		Session.Then("send MainMenu : SetSound false");
+		Assert.Equal(1f, AudioListener.volume);
 
 		output = Play(null, Times(9, "send Main Camera : UpdateScore").Concat(new[] { "click MenuBtn", "show StartPanel",
 			"click HighScoreBtn", "show StartPanel", "show HighScorePanel", "click MenuBtn", "click StartBtn", "wait 0.1", "show Player" }).ToArray());
