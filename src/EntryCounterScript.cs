@@ -10,7 +10,7 @@ public class EntryCounterScript : MonoBehaviour {
 	private int myAwesomeCounter;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		
 		if (instanceRef == null) {
 			

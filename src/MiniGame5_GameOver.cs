@@ -57,9 +57,9 @@ public class MiniGame5_GameOver : MonoBehaviour
 		if(keyboard !=  null && userName.text.Length < 16)
 			userName.text = keyboard.text;
 		
-		// If the user has finished inputting his/her name
+		// If the user has finished inputting his/her name (or no keyboard could open)
 		// and the user has not finished, then it would do the following
-		if(keyboard.done == true && keyboardDone == false)
+		if((keyboard == null || keyboard.done == true) && keyboardDone == false)
 		{
 			// Set first, because done stays true on later frames and the score and ad would
 			// otherwise repeat.
@@ -120,7 +120,7 @@ public class MiniGame5_GameOver : MonoBehaviour
 	// Button used to open the keyboard
 	public void OpenKeyboard()
 	{
-		if(keyboard.active == false)
+		if(keyboard == null || keyboard.active == false)
 			keyboard = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.Default);
 	}
 
