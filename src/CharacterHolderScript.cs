@@ -41,7 +41,7 @@ public class CharacterHolderScript : MonoBehaviour
 		} 
 		else
 		{
-			if(isDragging)
+			if(Input.GetMouseButtonUp(0))
 			{
 				theSpeed = avgSpeed;
 				isDragging = false;

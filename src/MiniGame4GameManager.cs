@@ -287,7 +287,7 @@ public class MiniGame4GameManager : MonoBehaviour
 	/// above 10 but not above 15, so it returns 1. Because the comparison is less-or-equal, a draw
 	/// equal to a running total picks the earlier tile.
 	/// </summary>
-	private int getTileBasedOnRandomNumber(int randomNumber)
+	private int getTileBasedOnRandomNumber(float randomNumber)
 	{
 		//most hard way to do it, but allows me to change tiles easily 
 		if(randomNumber <=  Advanced.normalTiles.probabilityWeight)
@@ -337,9 +337,8 @@ public class MiniGame4GameManager : MonoBehaviour
 	{
 		GameObject newTile = getInactiveTile();
 		
-		// The float draw is cast down before the lookup, so 9.8 becomes 9.
 		float randomTile = Random.Range(0f, totalWeight);
-		int tileValue = getTileBasedOnRandomNumber((int)randomTile);
+		int tileValue = getTileBasedOnRandomNumber(randomTile);
 
 		// The horizontal position is uniform between -ScreenDistance and ScreenDistance, and the
 		// vertical position is the current placement height.
@@ -360,7 +359,7 @@ public class MiniGame4GameManager : MonoBehaviour
 				newTile.transform.position = pos1;
 				
 				currentPosition += Random.Range(Advanced.brokenTiles.minimumHeightBetweenTiles,
-				                                Advanced.normalTiles.maximumHeightBetweenTiles);
+				                                Advanced.brokenTiles.maximumHeightBetweenTiles);
 				
 				newTile.tag = "1";
 			newTile.SetActive(true);
@@ -369,7 +368,7 @@ public class MiniGame4GameManager : MonoBehaviour
 				newTile.transform.position = pos1;
 				
 				currentPosition += Random.Range(Advanced.oneTimeOnlyTiles.minimumHeightBetweenTiles,
-				                                Advanced.normalTiles.maximumHeightBetweenTiles);
+				                                Advanced.oneTimeOnlyTiles.maximumHeightBetweenTiles);
 
 				newTile.tag = "2";
 			newTile.SetActive(true);

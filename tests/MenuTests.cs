@@ -53,7 +53,7 @@ public class MenuTests
 	[Fact]
 	public void ModelTurnsWithADragAndKeepsTurningAfterRelease()
 	{
-		Session.Run("MainScene", null, "wait 0.1", "axis Mouse X 10", "tap 540 960", "axis Mouse X 0");
+		Session.Run("MainScene", null, "wait 0.1", "axis Mouse X 100", "tap 540 960", "axis Mouse X 0");
 		float released = Session.Find("CharacterHolder").transform.eulerAngles.y;
 		Game.Run("wait 0.02");
 		Assert.True(Mathf.Abs(Session.Find("CharacterHolder").transform.eulerAngles.y - released) > 18f);

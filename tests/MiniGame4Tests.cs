@@ -5,7 +5,7 @@ using Xunit;
 public class MiniGame4Tests
 {
 	const string Scene = "MiniGame4";
-	// Seed 1: right of the floor at x = 0.5 the player climbs a once tile (Tile2) and two more, to 14 m.
+	// Seed 1: right of the floor at x = 0.5 the player climbs a once tile (Tile2) and two more, to 15 m.
 	static readonly string[] Climb = { "wait 0.1", "click Play", "axis Horizontal 1", "wait 0.1", "axis Horizontal 0", "wait 3.25" };
 	static readonly string[] Die = { "hit Player : Enemy0", "wait 1.4" };
 
@@ -113,18 +113,18 @@ public class MiniGame4Tests
 		Assert.Equal(11, PlayerPrefs.GetInt("MyCoins"));
 		Assert.Equal(50, PlayerPrefs.GetInt("bestScore"));
 		Assert.Equal("50m", Game().EndgameHighScoreValue.text);
-		Assert.Equal("14m", Game().EndgameCurrentScoreValue.text);
+		Assert.Equal("15m", Game().EndgameCurrentScoreValue.text);
 		Session.Run(Scene, null, Climb.Concat(Die).ToArray());
 		Assert.False(PlayerPrefs.HasKey("MyCoins"));
-		Assert.Equal(14, PlayerPrefs.GetInt("bestScore"));
+		Assert.Equal(15, PlayerPrefs.GetInt("bestScore"));
 	}
 
 	[Fact]
 	public void ABrokenTileFallsWhenLandedOnAndComesBackOnTop()
 	{
-		// Seed 1: Tile39, the top one (y 54.39), is a broken tile.
-		Session.Run(Scene, null, "wait 0.1", "send Tile39 : land", "wait 10");
-		GameObject tile = Session.Find("Tile39");
+		// Seed 1: Tile30 (y 42.8) is the top broken tile.
+		Session.Run(Scene, null, "wait 0.1", "send Tile30 : land", "wait 10");
+		GameObject tile = Session.Find("Tile30");
 		Assert.True(tile.transform.position.y > 55f && tile.GetComponent<BoxCollider2D>().enabled);
 	}
 
