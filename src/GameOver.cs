@@ -6,10 +6,8 @@ public class GameOver : MonoBehaviour {
 	GUIText guiT;
 	void Start () {
 		guiT = GetComponent<GUIText>();
-		// We figure out the screen width.
-		float swidth = Screen.width;
 		// We use the fonts tolerant of the screen.
-		guiT.fontSize = (int)swidth/12;
+		guiT.fontSize = Screen.width/12;
 
 	}
 

@@ -200,7 +200,6 @@ public class HealthBar : MonoBehaviour {
     void GameOver()
     {
         if (enabled) AdvertisementsManager.instance.ShowMiniGame1Interstitial();
-        Score scr= GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Score>();
 
         PauseBtn.SetActive(false);
         GameOverScreen.SetActive(true);

@@ -84,7 +84,6 @@ public class MainMenu : MonoBehaviour
 
     private IEnumerator ShowFaceBookLeaderboard()
     {
-        Score scr = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Score>();
 
 
       

@@ -67,7 +67,7 @@ public class MiniGame4GameManager : MonoBehaviour
 	void Start () {
 
 		//player can't sleep in game
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		// Item and enemy variety come from the prefabs' sprite arrays; a random index below these
 		// counts is written to each spawned object's tag.
@@ -150,11 +150,9 @@ public class MiniGame4GameManager : MonoBehaviour
 		//update player's score on HUD
 		if(!isGameOver)
 		{
-			float playerY =  player.transform.position.y;
-			int intPlayerY = (int)playerY;
 			// The cast truncates toward zero, so y = 3.9 gives 3 and a score of 5, while y = -0.7
 			// gives 0 and a score of 2.
-			score = intPlayerY + 2;
+			score = (int)player.transform.position.y + 2;
 			IngameScoreValue.text = score.ToString () + "m";	
 		}
 		
@@ -350,7 +348,7 @@ public class MiniGame4GameManager : MonoBehaviour
 				newTile.transform.position = pos1;
 				// After placing, the height rises by this type's gap, so the next tile goes above
 				// this one.
-				currentPosition += + Random.Range(Advanced.normalTiles.minimumHeightBetweenTiles,
+				currentPosition += Random.Range(Advanced.normalTiles.minimumHeightBetweenTiles,
 				                                  Advanced.normalTiles.maximumHeightBetweenTiles);
 				newTile.tag = "0";
 				newTile.SetActive(true);
@@ -490,7 +488,7 @@ public class MiniGame4GameManager : MonoBehaviour
 		{
 			// Each clone is created at the origin, deactivated, and named with its index before it
 			// joins the queue.
-			GameObject tileObject = Instantiate(defaultTile, Vector3.zero,Quaternion.identity)as GameObject;
+			GameObject tileObject = Instantiate(defaultTile, Vector3.zero,Quaternion.identity);
 			tileObject.SetActive(false);
 			tileObject.name = "Tile" + i;
 			tilePool.Enqueue(tileObject);
@@ -501,7 +499,7 @@ public class MiniGame4GameManager : MonoBehaviour
 	{
 		for(int i = 0; i < initialSize; i++)
 		{
-			GameObject itemObject = Instantiate(defaultItem, Vector3.zero,Quaternion.identity)as GameObject;
+			GameObject itemObject = Instantiate(defaultItem, Vector3.zero,Quaternion.identity);
 			itemObject.SetActive(false);
 			itemObject.name = "Item" + i;
 			itemPool.Enqueue(itemObject);
@@ -512,7 +510,7 @@ public class MiniGame4GameManager : MonoBehaviour
 	{
 		for(int i = 0; i < initialSize; i++)
 		{
-			GameObject enemyObject = Instantiate(defaultEnemy, Vector3.zero,Quaternion.identity)as GameObject;
+			GameObject enemyObject = Instantiate(defaultEnemy, Vector3.zero,Quaternion.identity);
 			enemyObject.SetActive(false);
 			enemyObject.name = "Enemy" + i;
 			enemyPool.Enqueue(enemyObject);

@@ -34,7 +34,7 @@ public class Score : MonoBehaviour
     // We use this for initialization
     void Start()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         if (!PlayerPrefs.HasKey("first")) {
             first = 0;
@@ -117,8 +117,7 @@ public class Score : MonoBehaviour
     void GenerateHealthPack()
     {
 
-        GameObject OTEnemy = null;
-        OTEnemy = Instantiate(healthpack);
+        GameObject OTEnemy = Instantiate(healthpack);
 
         if (OTEnemy != null)
         {

@@ -20,11 +20,10 @@ public class ScoreGUI : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		float size = Screen.width;
 		if (score > HighScore) {
 			HighScore = score;
 		}
 		guiT.text = "Score: " + score + "\nHigh-Score: " + HighScore;
-		guiT.fontSize = (int)size / 15;
+		guiT.fontSize = Screen.width / 15;
 	}
 }

@@ -86,7 +86,7 @@ public class MiniGame3Tests
 		Assert.Equal(Time.time * 0.3f, Offset("background"), 3);
 		Assert.Equal(Time.time * 0.5f, Offset("ground"), 3);
 		float left = Z("gearL");
-		Assert.Equal((Time.time - 0.02f) * 60 % 360, left, 1);
+		Assert.Equal((Time.time - EngineLoop.FrameTime) * 60 % 360, left, 1);
 		Assert.Equal(360 - left, Z("gearR"), 1);
 		string output = Session.Then("hit obs-up : Player", "show Player", "show GameScene", "wait 0.5");
 		Assert.Contains("Player active animator=Dead", output);
