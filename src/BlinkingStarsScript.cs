@@ -12,14 +12,14 @@ public class BlinkingStarsScript : MonoBehaviour
 
 	private void Start () 
 	{
-	  PrintAnimations();
+	  PlayRandomAnimation();
 	}
 
 	private void Update () 
 	{
 	}
 
-	public void PrintAnimations () 
+	public void PlayRandomAnimation () 
 	{
 		Animation anim = GetComponent<Animation> ();
 	    foreach (AnimationState state in anim) {

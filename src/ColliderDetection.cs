@@ -1,6 +1,6 @@
 /*
  * When an object named Egg hits, this plays the Hit animation and ignores further egg hits for two
- * seconds, until k clears the flag.
+ * seconds, until ClearHitted clears the flag.
  */
 using UnityEngine;
 
@@ -17,12 +17,12 @@ public class ColliderDetection : MonoBehaviour
 				AnimationHandler._instance.RevertToIdle();
 				AnimationHandler._instance.PlayAnim("Hit", 1f, 1f);
 				hitted = true;
-				Invoke("k", 2f);
+				Invoke("ClearHitted", 2f);
 			}
 		}
 	}
 	
-	void k()
+	void ClearHitted()
 	{
 		hitted = false;
 	}

@@ -23,7 +23,7 @@ public class GameHandler : MonoBehaviour {
 
 	private int screenHeight;
 
-	private int isSpiderTime;
+	private int enemiesCreated;
 
 	private bool flag = true;
 
@@ -33,9 +33,9 @@ public class GameHandler : MonoBehaviour {
 	private void CreateEnemyRandom(){
 
 		GameObject OTEnemy = null;
-        isSpiderTime++;
+        enemiesCreated++;
 
-        if (isSpiderTime%10==0)
+        if (enemiesCreated%10==0)
         {
             OTEnemy = Instantiate(Spider);
         }
@@ -151,9 +151,9 @@ public class GameHandler : MonoBehaviour {
 
         }
 
-		GameObject[] gameObject = GameObject.FindGameObjectsWithTag ("Enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 
-		if(gameObject.Length<noOfEnemiesToGenerate){
+		if(enemies.Length<noOfEnemiesToGenerate){
 		
 			CreateEnemyRandom();
 		}
@@ -163,7 +163,7 @@ public class GameHandler : MonoBehaviour {
 
 	void Reset(){
 		noOfEnemiesToGenerate = 4;
-        isSpiderTime = 0;
+        enemiesCreated = 0;
 	}
     void IncreaseHardness()
     {

@@ -87,7 +87,7 @@ public class HealthBar : MonoBehaviour {
     {
         
         counter--;
-        SetScore();
+        SetHealth();
     }
 
     private void UpdateScore1()
@@ -95,7 +95,7 @@ public class HealthBar : MonoBehaviour {
 
         counter--;
         counter--;
-        SetScore();
+        SetHealth();
     }
 
     private void AddHealth()
@@ -108,10 +108,10 @@ public class HealthBar : MonoBehaviour {
             counter = 10;
         }
 
-        SetScore();
+        SetHealth();
     }
 
-    private void SetScore()
+    private void SetHealth()
     {
         duration = 1;
         magnitude = 1.25f;   

@@ -113,15 +113,15 @@ public class MainMenu : MonoBehaviour
 
     void Replay()
     {
-        GameObject[] gameObject = GameObject.FindGameObjectsWithTag("Enemy");
-        for (int i = 0; i < gameObject.Length; i++)
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        for (int i = 0; i < enemies.Length; i++)
         {
-            OT.DestroyObject(gameObject[i]);
+            OT.DestroyObject(enemies[i]);
         }
-        GameObject[] gameObjecti = GameObject.FindGameObjectsWithTag("Bullet");
-        for (int i = 0; i < gameObjecti.Length; i++)
+        GameObject[] bullets = GameObject.FindGameObjectsWithTag("Bullet");
+        for (int i = 0; i < bullets.Length; i++)
         {
-            OT.DestroyObject(gameObjecti[i]);
+            OT.DestroyObject(bullets[i]);
         }
     }
 
@@ -159,9 +159,9 @@ public class MainMenu : MonoBehaviour
 
     }
 
-    void SetSound(bool flag)
+    void SetSound(bool mute)
     {
-        if (flag) {
+        if (mute) {
             AudioListener.pause = true;
             AudioListener.volume = 0;
         } else

@@ -67,9 +67,9 @@ public class Score : MonoBehaviour
         showScore = true;
         dataBaseCallDone = false;
     }
-    public void ShowHideScore(bool flag)
+    public void ShowHideScore(bool show)
     {
-        showScore = flag;
+        showScore = show;
     }
 
     void Update()
@@ -117,11 +117,11 @@ public class Score : MonoBehaviour
     void GenerateHealthPack()
     {
 
-        GameObject OTEnemy = Instantiate(healthpack);
+        GameObject OTHealthPack = Instantiate(healthpack);
 
-        if (OTEnemy != null)
+        if (OTHealthPack != null)
         {
-            OTSprite enemy = OTEnemy.GetComponent<OTSprite>();
+            OTSprite healthPackSprite = OTHealthPack.GetComponent<OTSprite>();
             float x;
             float y;
 
@@ -129,8 +129,8 @@ public class Score : MonoBehaviour
             x = UnityEngine.Random.Range(-200, 200);        //up or down x    
 
 
-            enemy.worldPosition = new Vector2(y, x);
-            enemy.enabled = true;
+            healthPackSprite.worldPosition = new Vector2(y, x);
+            healthPackSprite.enabled = true;
         }
 
     }
