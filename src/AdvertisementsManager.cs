@@ -75,7 +75,11 @@ public class AdvertisementsManager : MonoBehaviour
 
     private bool shouldRewardUser;
 
-    string prefsAdCounter1 = "adcounterPlayerprefsForMiniGame1";    string prefsAdCounter2 = "adcounterPlayerprefsForMiniGame2";    string prefsAdCounter3 = "adcounterPlayerprefsForMiniGame3";    string prefsAdCounter4 = "adcounterPlayerprefsForMiniGame4";    string prefsAdCounter5 = "adcounterPlayerprefsForMiniGame5";
+    string prefsAdCounter1 = "adcounterPlayerprefsForMiniGame1";
+    string prefsAdCounter2 = "adcounterPlayerprefsForMiniGame2";
+    string prefsAdCounter3 = "adcounterPlayerprefsForMiniGame3";
+    string prefsAdCounter4 = "adcounterPlayerprefsForMiniGame4";
+    string prefsAdCounter5 = "adcounterPlayerprefsForMiniGame5";
 
     [HideInInspector] public bool isAdsTime;
     private string appversion;
